@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
 using System.Windows.Forms;
-using Stmacmbas.Commerce.Comlib;
+using Dorvilix.Commerce.Comlib;
 using RFIDApplication.Common.Helper.IndustryBaseCode.Bussiness;
 
 namespace RFIDApplication.Common.Helper

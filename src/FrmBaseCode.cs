@@ -4,7 +4,7 @@ using System.Data.SqlClient;
 using System.Data;
 using System.Collections;
 using System.Threading;
-using Stmacmbas.Commerce.Comlib;
+using Dorvilix.Commerce.Comlib;
 using System.Net.Sockets;
 
 namespace RFIDApplication.Common.Helper

@@ -2,7 +2,7 @@ using System;
 using System.Data;
 using System.Data.SqlClient;
 using System.Text;
-using Stmacmbas.Commerce.Comlib;
+using Dorvilix.Commerce.Comlib;
 using RFIDApplication.Common.Model;
 
 namespace RFIDApplication.Common.Helper

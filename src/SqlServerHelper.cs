@@ -4,7 +4,7 @@ namespace RFIDApplication.Common.Helper
     using System.Data;
     using System.Data.SqlClient;
     using RFIDApplication.Common.Helper;
-    using Stmacmbas.Commerce.Comlib;
+    using Dorvilix.Commerce.Comlib;
     using System.Windows.Forms;
 
     public static class SqlServerHelper

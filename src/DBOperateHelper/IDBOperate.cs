@@ -2,8 +2,7 @@ using System.Collections;
 using System.Data;
 using System.Data.SqlClient;
 using System.Windows.Forms;
-using Stmacmbas.Commerce.Comlib;
-using Stmacmbas.Commerce.DESEncryptor;
+using Dorvilix.Commerce.Comlib;
 
 
 namespace RFIDApplication.Common.Helper.DBOperateHelper
@@ -58,7 +57,7 @@ namespace RFIDApplication.Common.Helper.DBOperateHelper
         /// <param name="strCommandText">存储过程名称</param>
         /// <param name="dsRet">DataSet对象</param>
         /// <param name="strTableNames">DataSet查询的结果表集</param>
-        void FillDataSet(string strConnectionString, string strCommandText, DataSet dsRet, string[] strTableNames);
+        void FillDataSet(string strConnectionString, string strCommandText, DataSet dsRet, params string[] strTableNames);
 
         /// <summary>
         /// 在指定连接和事务中执行SQL语句，返回受影响的行数

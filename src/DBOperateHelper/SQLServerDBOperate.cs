@@ -171,7 +171,7 @@ namespace RFIDApplication.Common.Helper.DBOperateHelper
         /// <param name="strCommandText"></param>
         /// <param name="dsRet"></param>
         /// <param name="strTableNames"></param>
-        public void FillDataSet(string strConnectionString, string strCommandText, DataSet dsRet, string[] strTableNames)
+        public void FillDataSet(string strConnectionString, string strCommandText, DataSet dsRet, params string[] strTableNames)
         {
             if (dsRet == null)
                 throw new ArgumentNullException("dataset");

@@ -1,6 +1,6 @@
 using System;
 using System.Data;
-using Stmacmbas.Commerce.Comlib;
+using Dorvilix.Commerce.Comlib;
 using System.Data.SqlClient;
 
 

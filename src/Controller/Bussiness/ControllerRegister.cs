@@ -1,7 +1,7 @@
 namespace RFIDApplication.Common.Helper.Controller.Bussiness
 {
     using RFIDApplication.Common.Helper;
-    using Stmacmbas.Commerce.Comlib;
+    using Dorvilix.Commerce.Comlib;
     using System;
     using System.Collections.Generic;
     using System.Data;

@@ -2,9 +2,7 @@ using System;
 using System.Data;
 using System.Data.SqlClient;
 using System.Windows.Forms;
-using Stmacmbas.Commerce.ComboBoxTree;
-using Stmacmbas.Commerce.Comlib;
-using Stmacmbas.Commerce.UDiskModel;
+using Dorvilix.Commerce.Comlib;
 using ModbusTCP;
 using System.Collections.Generic;
 

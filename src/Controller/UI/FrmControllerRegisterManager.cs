@@ -2,7 +2,7 @@ namespace RFIDApplication.Common.Helper.Controller.UI
 {
     using RFIDApplication.Common.Helper;
     using RFIDApplication.Common.Helper.Controller.Bussiness;
-    using Stmacmbas.Commerce.Comlib;
+    using Dorvilix.Commerce.Comlib;
     using System;
     using System.Collections;
     using System.ComponentModel;

@@ -1,7 +1,7 @@
 using System;
 using System.Data;
 using System.Text;
-using Dorvilix.Commerce.ComLib;
+using Dorvilix.Commerce.Comlib;
 
 namespace RFIDApplication.Common.Helper.ScannerManager.BusinessFacade
 {
