@@ -14,7 +14,7 @@ namespace RFIDApplication.Common.Helper
         {
             get
             {
-                return "";
+                return SqlServerHelper.SysConnectionString;
             }
         }
 
