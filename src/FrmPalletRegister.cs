@@ -338,20 +338,18 @@ namespace RFIDApplication.Common.Helper
         {
             try
             {
-                PalletCollectorRegister pcRegister = new PalletCollectorRegister(strSqlConnectin);
-                System.Data.DataSet ds = pcRegister.GetList(" where PCI_ID=" + id.ToString());
-                if (ds.Tables[0].Rows.Count == 1)
+                PalletCollector model = this.GetDevice(id);
+                if (model != null)
                 {
-                    System.Data.DataRow dr = ds.Tables[0].Rows[0];
-                    this.txtDeviceName.Text = dr["PCI_COMPO_NAME"].ToString();
-                    this.txtCode.Text = dr["PCI_COMPO_CODE"].ToString();
-                    string compoDllName = dr["PCI_COMPO_DLLNAME"].ToString();
+                    this.txtDeviceName.Text = model.CompoName;
+                    this.txtCode.Text = model.CompoCode;
+                    string compoDllName = model.CompoDllName;
 
-                    string compoInfo = dr["PCI_COMPO_INFO"].ToString();
+                    string compoInfo = model.CompoInfo;
                     try
                     {
-                        string controlDLLName = dr["PCI_COMPO_CONTROL_DLLNAME"].ToString();
-                        string controlFullClassName = dr["PCI_DEVICE_CONTROL_FULLCLASSNAME"].ToString();
+                        string controlDLLName = model.CompoControlDllName;
+                        string controlFullClassName = model.DeviceControlFullClassName;
 
                         // The type combo is matched by DLL name and then the reader combo by class
                         // name; selecting the type first rebuilds curDeviceList so the second
@@ -386,16 +384,66 @@ namespace RFIDApplication.Common.Helper
                         MessageHelper.MsgError("加载设备参数时出错！" + ex.ToString());
                     }
 
-                    this.txtDesp.Text = dr["PCI_MEMO"].ToString();
+                    this.txtDesp.Text = model.Memo;
                     // A state other than "1" or "0" leaves both radio buttons unchecked.
-                    this.rbtnEnable.Checked = dr["PCI_STATE"].ToString() == "1" ? true : false;
-                    this.rbtnDisable.Checked = dr["PCI_STATE"].ToString() == "0" ? true : false;
+                    this.rbtnEnable.Checked = model.State == "1" ? true : false;
+                    this.rbtnDisable.Checked = model.State == "0" ? true : false;
                 }
             }
             catch (Exception ex)
             {
                 MessageHelper.MsgError(ex.Message);
             }
+        }
+
+        /// <summary>
+        /// 读取一个读写器的注册信息，不存在时返回 null
+        /// </summary>
+        protected virtual PalletCollector GetDevice(int id)
+        {
+            PalletCollectorRegister pcRegister = new PalletCollectorRegister(strSqlConnectin);
+            System.Data.DataSet ds = pcRegister.GetList(" where PCI_ID=" + id.ToString());
+            if (ds.Tables[0].Rows.Count != 1)
+            {
+                return null;
+            }
+            System.Data.DataRow dr = ds.Tables[0].Rows[0];
+            PalletCollector model = new PalletCollector();
+            model.CompoName = dr["PCI_COMPO_NAME"].ToString();
+            model.CompoCode = dr["PCI_COMPO_CODE"].ToString();
+            model.CompoDllName = dr["PCI_COMPO_DLLNAME"].ToString();
+            model.CompoInfo = dr["PCI_COMPO_INFO"].ToString();
+            model.CompoControlDllName = dr["PCI_COMPO_CONTROL_DLLNAME"].ToString();
+            model.DeviceControlFullClassName = dr["PCI_DEVICE_CONTROL_FULLCLASSNAME"].ToString();
+            model.Memo = dr["PCI_MEMO"].ToString();
+            model.State = dr["PCI_STATE"].ToString();
+            return model;
+        }
+
+        /// <summary>
+        /// 新增读写器，编号已存在时提示并返回 false
+        /// </summary>
+        protected virtual bool AddDevice(PalletCollector model)
+        {
+            PalletCollectorRegister pcRegister = new PalletCollectorRegister(strSqlConnectin);
+            // The duplicate check by reader code runs only for new records.
+            if (pcRegister.Exists(model.CompoCode))
+            {
+                MessageHelper.Warning("此读写器编号已经存在！");
+                return false;
+            }
+            pcRegister.Add(model);
+            return true;
+        }
+
+        /// <summary>
+        /// 修改读写器，成功时返回 true
+        /// </summary>
+        protected virtual bool UpdateDevice(PalletCollector model)
+        {
+            PalletCollectorRegister pcRegister = new PalletCollectorRegister(strSqlConnectin);
+            pcRegister.Update(model);
+            return true;
         }
 
         private void LoadXMLParam()
@@ -537,7 +585,6 @@ namespace RFIDApplication.Common.Helper
             model.Memo = this.txtDesp.Text.Trim();
             model.State = this.rbtnEnable.Checked ? "1" : "0";
 
-            PalletCollectorRegister pcRegister = new PalletCollectorRegister(strSqlConnectin);
             try
             {
                 // A non-empty hidden ID means edit mode: the record is updated and the code
@@ -545,18 +592,18 @@ namespace RFIDApplication.Common.Helper
                 if (this.lblID.Text.Trim() != "")
                 {
                     model.ID = Int32.Parse(this.lblID.Text.Trim());
-                    pcRegister.Update(model);
+                    if (!this.UpdateDevice(model))
+                    {
+                        return;
+                    }
                     MessageHelper.MsgInfo("修改成功！");
                 }
                 else
                 {
-                    // The duplicate check by reader code runs only for new records.
-                    if (pcRegister.Exists(model.CompoCode))
+                    if (!this.AddDevice(model))
                     {
-                        MessageHelper.Warning("此读写器编号已经存在！");
                         return;
                     }
-                    pcRegister.Add(model);
                     MessageHelper.MsgInfo("添加成功！");
                 }
                 // DialogResult is set only after a successful save, so the caller sees OK only
