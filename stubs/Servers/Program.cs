@@ -1,0 +1,18 @@
+// Entry point of the server stand-ins used by this project's tests and local runs (not real servers):
+// one sub-command per stand-in.
+namespace Servers
+{
+    public static class Program
+    {
+        public static int Main(string[] args)
+        {
+            switch (args.Length > 0 ? args[0] : "")
+            {
+                case "sqlserver": return SqlServer.TdsServer.Run(args);
+                default:
+                    Console.Error.WriteLine("usage: Servers sqlserver [--port N] [--data DIR] [--schema FILE]");
+                    return 2;
+            }
+        }
+    }
+}
