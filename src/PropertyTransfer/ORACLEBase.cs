@@ -84,9 +84,12 @@ namespace RFIDApplication.Common.Helper.PropertyTransfer
 		{
 			try
 			{
+				// Pooling is off: under Mono the OracleClient pool manager throws from its finalizer
+				// once it holds a pool, which ends the program.
 				this._connString="Data Source="+serviceName+
 					";User ID="+userID+
-					";Password="+pwd;
+					";Password="+pwd+
+					";Pooling=false";
 			}
 			catch(Exception ex)
 			{
