@@ -82,13 +82,15 @@ namespace Dorvilix.Commerce.UDiskModel
 			return true;
 		}
 
-		/// <summary>Copies a file of the drive to destFullPath (overwriting it).</summary>
+		/// <summary>Copies a file of the drive to destFullPath (overwriting it), creating its folder.</summary>
 		public bool ReadFromUDisk(string diskId, string fileName, string destFullPath)
 		{
 			if (!_opened.Contains(diskId)) return false;
 			string source = Path.Combine(Path.Combine(Root, diskId), fileName);
 			if (!File.Exists(source)) return false;
-			File.Copy(source, destFullPath, true);
+			string dest = Path.GetFullPath(destFullPath);
+			Directory.CreateDirectory(Path.GetDirectoryName(dest));
+			File.Copy(source, dest, true);
 			return true;
 		}
 
