@@ -24,7 +24,7 @@ namespace RFIDApplication.Common.Helper.Controller.Helper
             return ExecuteNonQuery(queryString, new SqlParameter[0]);
         }
 
-        private static bool ExecuteNonQuery(string queryString, SqlParameter[] parameters)
+        internal static bool ExecuteNonQuery(string queryString, SqlParameter[] parameters)
         {
             string cnStr = GetConnectionString();
 
@@ -186,7 +186,7 @@ namespace RFIDApplication.Common.Helper.Controller.Helper
             return ExecuteDataSet(queryString, tableName, new SqlParameter[0]);
         }
 
-        private static DataSet ExecuteDataSet(string queryString, string tableName, SqlParameter[] parameters)
+        internal static DataSet ExecuteDataSet(string queryString, string tableName, SqlParameter[] parameters)
         {
             string cnStr = GetConnectionString();
 
