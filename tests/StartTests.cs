@@ -163,5 +163,32 @@ namespace RFIDApplication.Common.Helper.Tests
 				Assert.Contains(code + ";", Codes(lv));
 			}
 		}
+
+		[Fact]
+		public void KeyboardScannerIsModifiedWithoutComParameters()
+		{
+			string code = "K" + Guid.NewGuid().ToString("N").Substring(0, 8);
+			SqlServerHelper.SysConnectionString = Db.ConnString;
+			Db.Exec("insert into PALLET_BARCODE_SCANER_INFO values ('" + code + "','键盘','1','','1','','0')");
+			using (var d = new Dialogs())
+			using (FrmSerialScannerManager manager = FrmSerialScannerManager.GetInstance(new Logger(System.IO.Path.GetTempPath()), 0, new[] { "串口扫描器", "模拟键盘扫描器" }))
+			{
+				manager.Show();
+				ListView lv = Get<ListView>(manager, "listviewPassage");
+				foreach (ListViewItem item in lv.Items) item.Selected = item.SubItems[1].Text == code;
+				string type = null;
+				OnDialog<FrmAddSerialScannerManager>(dlg =>
+				{
+					type = Get<ComboBox>(dlg, "cmbType").Text;
+					Get<TextBox>(dlg, "txtName").Text = "出口键盘";
+					Click(dlg, "btnSave_Click");
+				});
+				Click(manager, "btnPassageModify_Click");
+				Assert.Equal("模拟键盘扫描器", type);
+				Assert.Equal("修改成功！", d.Last);
+				Assert.Equal("", Db.Scalar("select BSI_COMM_PARAM from PALLET_BARCODE_SCANER_INFO where BSI_CODE='" + code + "'"));
+				Assert.Equal("出口键盘", Db.Scalar("select BSI_NAME from PALLET_BARCODE_SCANER_INFO where BSI_CODE='" + code + "'"));
+			}
+		}
 	}
 }
