@@ -9,9 +9,10 @@ namespace Servers
             switch (args.Length > 0 ? args[0] : "")
             {
                 case "sqlserver": return SqlServer.TdsServer.Run(args);
+                case "industry": return IndustryServer.Run(args);
                 case "modbus": return ModbusSlave.Run(args);
                 default:
-                    Console.Error.WriteLine("usage: Servers sqlserver [--port N] [--data DIR] [--schema FILE]");
+                    Console.Error.WriteLine("usage: Servers sqlserver|industry [--port N] [--data DIR] [--schema FILE]");
                     return 2;
             }
         }
