@@ -10,6 +10,7 @@ namespace Servers
             {
                 case "sqlserver": return SqlServer.TdsServer.Run(args);
                 case "industry": return IndustryServer.Run(args);
+                case "modbus": return ModbusSlave.Run(args);
                 default:
                     Console.Error.WriteLine("usage: Servers sqlserver|industry [--port N] [--data DIR] [--schema FILE]");
                     return 2;
