@@ -55,7 +55,7 @@ namespace RFIDApplication.Common.Helper.Tests
 		public void ManagerAddsListsAndDeletesAnAlarmLight()
 		{
 			string id = Guid.NewGuid().ToString("N").Substring(0, 6);
-			Db.Exec("insert into MODBUS_REGISTER values ('M" + id + "','IO模块','')");
+			Db.Exec("insert into MODBUS_REGISTER (CODE,NAME,PROPERTY) values ('M" + id + "','IO模块','')");
 			Db.Exec("insert into IO_PORT_REGISTER values ('P" + id + "','端口',1,'Y" + id + "',0,'')");
 			using (var d = new Dialogs())
 			using (var manager = new SubModbusRegisterManager(Db.ConnString))
