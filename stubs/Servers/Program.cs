@@ -10,9 +10,10 @@ namespace Servers
             {
                 case "sqlserver": return SqlServer.TdsServer.Run(args);
                 case "industry": return IndustryServer.Run(args);
+                case "modbus": return ModbusSlave.Run(args);
                 case "basecode": return BaseCodeServer.Run(args);
                 default:
-                    Console.Error.WriteLine("usage: Servers sqlserver|industry|basecode [--port N] [--data DIR] [--schema FILE]");
+                    Console.Error.WriteLine("usage: Servers sqlserver|industry|modbus|basecode [--port N] [--data DIR] [--schema FILE]");
                     return 2;
             }
         }
