@@ -14,7 +14,7 @@ namespace RFIDReader.ISO180006B
 	}
 
 	/// <summary>
-	/// 读写器参数控件：地址、端口，参数形如 "192.168.1.100:6000"
+	/// 读写器参数控件：地址、端口，参数形如 "127.0.0.1:6000"
 	/// </summary>
 	public class ReaderParamControl : UserControl, IRFIDParam
 	{
