@@ -129,7 +129,7 @@ namespace RFIDApplication.Common.Helper
             // 
             // pnlCommand
             // 
-            this.pnlCommand.AutoSize = true;
+            this.pnlCommand.AutoSize = false;
             this.pnlCommand.Controls.Add(this.cmdClose);
             this.pnlCommand.Controls.Add(this.cmdUpdate);
             this.pnlCommand.Dock = System.Windows.Forms.DockStyle.Bottom;

@@ -142,7 +142,7 @@ namespace RFIDApplication.Common.Helper
             DataTable dt2 = new DataTable();
             da.Fill(dt2);
 
-            // Items are only added here, never cleared.
+            cboSeriesName.Items.Clear();
             cboSeriesName.Items.Add("全部");//这里要加全部选项
             foreach (DataRow dr in dt2.Rows)
             {

@@ -1,3 +1,4 @@
+using System;
 using System.Data;
 using System.Data.SqlClient;
 using System.Text;
@@ -92,15 +93,24 @@ namespace RFIDApplication.Common.Helper
         }
 
         /// <summary>
-        /// 删除一条数据
+        /// 删除一条数据（启用的、使用中的不能删除）
         /// </summary>
         public void Delete(int id)
         {
-            string strSql = "delete from CL_SUB_ADAPTER_INFO where SAI_ID=@SAI_ID";
             SqlParameter[] parameters = {
 					new SqlParameter("@SAI_ID", SqlDbType.Int,4)};
             parameters[0].Value = id;
-            SqlHelper.ExecuteNonQuery(con, CommandType.Text, strSql, parameters);
+            DataSet ds = SqlHelper.ExecuteDataset(con, CommandType.Text, "select * from CL_SUB_ADAPTER_INFO where SAI_ID=@SAI_ID and SAI_STATE='1'", parameters);
+            if (ds.Tables[0].Rows.Count != 0)
+            {
+                throw new Exception("该设备为启用状态，无法删除！\r\n请先修改为停用状态！");
+            }
+            ds = SqlHelper.ExecuteDataset(con, CommandType.Text, "select * from CL_SUB_ADAPTER_INFO where SAI_ID=@SAI_ID and SAI_USE_STATE='1'", parameters);
+            if (ds.Tables[0].Rows.Count != 0)
+            {
+                throw new Exception("该设备正在使用，无法删除！");
+            }
+            SqlHelper.ExecuteNonQuery(con, CommandType.Text, "delete from CL_SUB_ADAPTER_INFO where SAI_ID=@SAI_ID", parameters);
         }
 
         /// <summary>

@@ -84,6 +84,8 @@ namespace RFIDApplication.Common.Helper.Tests
 				Assert.Equal(3, Rows(form, "dgvCigBrand"));
 				Assert.Equal(3, Rows(form, "dgvOrganization"));
 				Assert.Equal(2, Rows(form, "dgvCountry"));
+				Panel command = Find<Panel>(form, "pnlCommand");
+				Assert.True(command.ClientRectangle.Contains(Find<Button>(form, "cmdClose").Bounds) && form.ClientRectangle.Contains(command.Bounds));
 				ListView times = Find<ListView>(form, "lsvUpdateTime");
 				Assert.Equal("2026-01-05", times.Items[0].SubItems[1].Text);
 				Assert.Equal("", times.Items[1].SubItems[1].Text);
@@ -155,6 +157,7 @@ namespace RFIDApplication.Common.Helper.Tests
 					Assert.Equal(new DateTime(2026, 12, 2, 9, 0, 0), Db.Scalar("select UT_UPD_TIME from CL_INFO_UPDATE_TIME where UT_CODE='ORG_CODE'"));
 					Assert.Equal(2, Rows(form, "dgvCigBrand"));
 					Assert.Equal(1, Rows(form, "dgvOrganization"));
+					Assert.Equal(new[] { "全部", "黄鹤楼" }, Find<ComboBox>(form, "cboSeriesName").Items.Cast<string>().ToArray());
 					Assert.Equal("2026-12-01", items.Items[0].SubItems[1].Text);
 					Assert.Equal("2026-12-02", items.Items[2].SubItems[1].Text);
 				}

@@ -91,7 +91,7 @@ namespace RFIDApplication.Common.Helper.Tests
 				Click(list, "btnAdd");
 				Assert.Equal("添加成功！", d.Last);
 				Assert.Equal("一号读写器", Row(list, "listviewDevice", code).SubItems[2].Text);
-				OnDialog<FrmPalletRegister>(f => SaveReader(f, code, "重复", "127.0.0.1"));
+				OnDialog<FrmPalletRegister>(f => SaveReader(f, code.ToLower(), "重复", "127.0.0.1"));
 				Click(list, "btnAdd");
 				Assert.Equal("此读写器编号已经存在！", d.Last);
 
@@ -199,6 +199,14 @@ namespace RFIDApplication.Common.Helper.Tests
 				Assert.Equal("此设备存在关联天线，不允许删除！", d.Last);
 
 				((TabControl)Find(list, "tabControl1")).SelectedIndex = 1;
+				Row(list, "listviewSubDevice", code).Selected = true;
+				Click(list, "btnSubDeviceDel");
+				Assert.StartsWith("该设备为启用状态，无法删除！", d.Last);
+				Db.Exec("update CL_SUB_ADAPTER_INFO set SAI_STATE='0', SAI_USE_STATE='1' where SAI_CODE='" + code + "'");
+				Row(list, "listviewSubDevice", code).Selected = true;
+				Click(list, "btnSubDeviceDel");
+				Assert.Equal("该设备正在使用，无法删除！", d.Last);
+				Db.Exec("update CL_SUB_ADAPTER_INFO set SAI_USE_STATE='0' where SAI_CODE='" + code + "'");
 				Row(list, "listviewSubDevice", code).Selected = true;
 				Click(list, "btnSubDeviceDel");
 				Assert.Equal("删除成功！", d.Last);

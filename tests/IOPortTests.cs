@@ -4,6 +4,7 @@ using System.Data;
 using System.IO;
 using System.Windows.Forms;
 using Dorvilix.Commerce.Comlib;
+using RFIDApplication.Common.Helper.Controller.Helper;
 using RFIDApplication.Common.Helper.Controller.UI;
 using Xunit;
 
@@ -183,6 +184,7 @@ namespace RFIDApplication.Common.Helper.Tests
 		[Fact]
 		public void AlarmLightTakesFreeOutputPorts()
 		{
+			UICommon.ConnString = Db.ConnString;
 			Db.Exec("delete from SUB_MODBUS_REGISTER where MODBUS = 'MBT1'");
 			Db.Exec("delete from MODBUS_REGISTER where CODE = 'MBT1'");
 			Db.Exec("insert into MODBUS_REGISTER (CODE, NAME, PROPERTY, INPUT_NUM, OUTPUT_NUM) values ('MBT1', '测试模块', '127.0.0.1:502', '2', '6')");
@@ -199,6 +201,7 @@ namespace RFIDApplication.Common.Helper.Tests
 					Assert.Equal(new[] { "1", "2", "3", "4", "5", "6", "-1" }, Values(Ctl<ComboBox>(form, "cboLinkPort")).ToArray());
 					Ctl<TextBox>(form, "txtCode").Text = "SMT1";
 					Ctl<TextBox>(form, "txtName").Text = "一号报警灯";
+					Ctl<TextBox>(form, "txtRemark").Text = "入口'东";
 					Ctl<ComboBox>(form, "cboLinkPort").SelectedValue = 1;
 					Ctl<ComboBox>(form, "cboYellow").SelectedValue = 2;
 					Ctl<ComboBox>(form, "cboGreen").SelectedValue = 3;
@@ -236,6 +239,7 @@ namespace RFIDApplication.Common.Helper.Tests
 					Assert.Equal("修改IO子设备成功！", d.Last);
 				}
 				Assert.Equal("报警灯改", Db.Scalar("select NAME from SUB_MODBUS_REGISTER where CODE = 'SMT1'"));
+				Assert.Equal("入口'东", Db.Scalar("select REMARK from SUB_MODBUS_REGISTER where CODE = 'SMT1'"));
 				Assert.Equal(param, Db.Scalar("select PARAMS from SUB_MODBUS_REGISTER where CODE = 'SMT1'"));
 			}
 		}

@@ -61,8 +61,10 @@ namespace RFIDApplication.Common.Helper.Tests
 			using (var manager = new SubModbusRegisterManager(Db.ConnString))
 			{
 				manager.Show();
+				bool buttonsInside = false;
 				OnDialog<SubModbusRegister>(dlg =>
 				{
+					buttonsInside = dlg.ClientRectangle.Contains(Get<Button>(dlg, "btnAdd").Bounds) && dlg.ClientRectangle.Contains(Get<Button>(dlg, "btnCancel").Bounds);
 					Get<TextBox>(dlg, "txtCode").Text = "L" + id;
 					Get<TextBox>(dlg, "txtName").Text = "报警灯一";
 					OnDialog<PortSelect>(ports =>
@@ -79,6 +81,7 @@ namespace RFIDApplication.Common.Helper.Tests
 				ListView lv = Get<ListView>(manager, "lvSubModbus");
 				Assert.Contains("L" + id + ";", Codes(lv));
 				Assert.Contains("添加成功！", d.Texts);
+				Assert.True(buttonsInside);
 				Assert.Equal("红灯-Y" + id + ";", Db.Scalar("select PARAMS from SUB_MODBUS_REGISTER where CODE='L" + id + "'"));
 				Assert.Equal(1, Convert.ToInt32(Db.Scalar("select STATUS from IO_PORT_REGISTER where CODE='P" + id + "'")));
 

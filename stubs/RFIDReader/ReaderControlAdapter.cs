@@ -25,11 +25,13 @@ namespace RFIDReader.ISO180006B
 		{
 			Label lblAddress = new Label();
 			lblAddress.Text = "地址：";
+			lblAddress.AutoSize = true;
 			lblAddress.SetBounds(0, 8, 40, 12);
 			txtAddress.Name = "txtAddress";
 			txtAddress.SetBounds(40, 4, 170, 21);
 			Label lblPort = new Label();
 			lblPort.Text = "端口：";
+			lblPort.AutoSize = true;
 			lblPort.SetBounds(220, 8, 40, 12);
 			txtPort.Name = "txtPort";
 			txtPort.SetBounds(260, 4, 80, 21);

@@ -186,8 +186,8 @@ namespace RFIDApplication.Common.Helper.Controller.UI
                 txtName.SelectAll();
                 return false;
             }
-            // Single quotes are refused in code and name; later, quotes in the code, name and
-            // remark are doubled before they are stored.
+            // Single quotes are refused in code and name; later, quotes in the code and name are
+            // doubled before they are stored.
             if (txtCode.Text.IndexOf("'") >= 0)
             {
                 MessageHelper.MsgInfo("设备编号中不允许含有英文单引号！");
@@ -446,7 +446,7 @@ namespace RFIDApplication.Common.Helper.Controller.UI
                     // Status is 1 only when the status box shows "已分配", and 0 otherwise.
                     subModbus.Status = this.cboStatus.Text.Equals("已分配") ? 1 : 0;
                     subModbus.Modbus = cboModbus.SelectedValue.ToString();
-                    subModbus.Remark = this.txtRemark.Text.Trim().Replace("'", "''");
+                    subModbus.Remark = this.txtRemark.Text.Trim();
                     subModbus.Param = param;
                     bool flag = false;
                     if (_modifyFlag)

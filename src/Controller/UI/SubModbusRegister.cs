@@ -306,11 +306,10 @@ namespace RFIDApplication.Common.Helper.Controller.UI
         {
             if (this.cmbType.SelectedIndex == 0)
             {
-                // 0x223 is 547 pixels, the height that fits the light parameter group.
-                base.Height = 0x223;
                 this.grpLight.Visible = true;
                 this.grpPLC.Visible = false;
                 this.btnAdd.Top = this.btnCancel.Top = this.grpLight.Bottom + 10;
+                base.Height = this.btnAdd.Bottom + 50;
                 this.cmbSubType.Items.Clear();
                 this.cmbSubType.Items.Add("红灯");
                 this.cmbSubType.Items.Add("黄灯");

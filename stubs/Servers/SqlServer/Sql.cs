@@ -53,7 +53,8 @@ namespace Servers.SqlServer
         public static bool IsDate(string type) => type.Contains("date") || type.Contains("time");
 
         // CREATE TABLE: IDENTITY(1,1) becomes INTEGER PRIMARY KEY AUTOINCREMENT; datetime columns get
-        // triggers that store every written value in the one sortable text form (Dt.Norm).
+        // triggers that store every written value in the one sortable text form (Dt.Norm); text columns
+        // compare without case, as the announced collation Chinese_PRC_CI_AS does.
         void CreateTable(string s)
         {
             Match m = Regex.Match(s, @"^\s*CREATE\s+TABLE\s+([\w\[\]\.""]+)\s*\((.*)\)", I);
@@ -76,7 +77,8 @@ namespace Servers.SqlServer
                 cols.Add(col);
                 if (col.Identity) { items.Add("[" + col.Name + "] INTEGER PRIMARY KEY AUTOINCREMENT NOT NULL"); continue; }
                 rest = Regex.Replace(rest, @"(\bCONSTRAINT\s+\S+\s+)?\bPRIMARY\s+KEY\b", "", I);
-                items.Add("[" + col.Name + "] " + Regex.Replace(col.Type, @"\(max\)", "") + " " + Sql.Functions(rest));
+                string collate = Regex.IsMatch(col.Type, "char|text") ? " COLLATE NOCASE" : "";
+                items.Add("[" + col.Name + "] " + Regex.Replace(col.Type, @"\(max\)", "") + collate + " " + Sql.Functions(rest));
             }
             foreach (Col c in cols) c.Key = pk.Contains(c.Name, StringComparer.OrdinalIgnoreCase);
             string keys = string.Join(",", pk.Select(p => "[" + p + "]"));
