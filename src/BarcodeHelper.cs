@@ -73,6 +73,10 @@ namespace RFIDApplication.Common.Helper
 
                 return result;
             }
+            catch (System.Data.SqlClient.SqlException)
+            {
+                throw;
+            }
             catch
             {
                 throw new Exception("输入的条码有误！");

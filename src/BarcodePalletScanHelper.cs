@@ -209,7 +209,7 @@ namespace RFIDApplication.Common.Helper
                 sql = sql + "'" + EscapeSql(pids) + "',";
                 if (iDBType == 1)
                 {//oracle
-                    sql = sql + "TO_DATE('" + DateTime.Now + "','yyyy-mm-dd HH24:MI:SS'),'" + EscapeSql(model.PalletID.ToString()) + "')";
+                    sql = sql + "TO_DATE('" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "','yyyy-mm-dd HH24:MI:SS'),'" + EscapeSql(model.PalletID.ToString()) + "')";
                 }
                 else
                 {//sqlserver
@@ -247,13 +247,13 @@ namespace RFIDApplication.Common.Helper
                         // This copy must run before the update below, so that the history row
                         // holds the values from before the change. History type 1 is written for
                         // edits and for clears alike.
-                        sql = sql + "select PI_PALLET_ID,PI_BARCODE_NUM,PI_BARCODES,PI_CREATE_DATE,TO_DATE('" + DateTime.Now + "','yyyy-mm-dd HH24:MI:SS'),1,PI_CREATE_PC_IP,PI_CREATE_USER,PI_MEMO from PI_PALLET_INFO ";
+                        sql = sql + "select PI_PALLET_ID,PI_BARCODE_NUM,PI_BARCODES,PI_CREATE_DATE,TO_DATE('" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "','yyyy-mm-dd HH24:MI:SS'),1,PI_CREATE_PC_IP,PI_CREATE_USER,PI_MEMO from PI_PALLET_INFO ";
                         sql = sql + "where PI_PALLET_ID='" + EscapeSql(model.PalletID) + "'";
                         iOperate.ExecuteNonQuery(orConn, sql, ot);
 
                         sql =
                             "update PI_PALLET_INFO set PI_BARCODE_NUM=" + model.SPalletInfo.Length.ToString()
-                            + ",PI_BARCODES='" + EscapeSql(pids) + "', PI_CREATE_DATE=TO_DATE('" + DateTime.Now +
+                            + ",PI_BARCODES='" + EscapeSql(pids) + "', PI_CREATE_DATE=TO_DATE('" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") +
                             "','yyyy-mm-dd HH24:MI:SS')";
                         sql = sql + "where PI_PALLET_ID='" + EscapeSql(model.PalletID) + "'";
 
@@ -269,8 +269,8 @@ namespace RFIDApplication.Common.Helper
                     }
                     catch (Exception exc)
                     {
-                        // If Open or BeginTransaction fails, ot is still null when this line runs.
-                        ot.Rollback();
+                        // If Open or BeginTransaction fails, ot is still null and there is nothing to roll back.
+                        if (ot != null) ot.Rollback();
 
                         //日志
                         _Logger.Error(exc.Message);
@@ -317,7 +317,7 @@ namespace RFIDApplication.Common.Helper
                     {
                         // SqlException is logged with ToString, which keeps the stack and server
                         // details. Other exceptions log only the message.
-                        ot.Rollback();
+                        if (ot != null) ot.Rollback();
 
                         //日志
                         _Logger.Error(exce.ToString());
@@ -326,7 +326,7 @@ namespace RFIDApplication.Common.Helper
                     }
                     catch (Exception exc)
                     {
-                        ot.Rollback();
+                        if (ot != null) ot.Rollback();
 
                         //日志
                         _Logger.Error(exc.Message);
@@ -391,7 +391,7 @@ namespace RFIDApplication.Common.Helper
                 sql = sql + "'" + EscapeSql(pids) + "',";
                 if (iDBType == 1)
                 {//oracle
-                    sql = sql + "TO_DATE('" + DateTime.Now + "','yyyy-mm-dd HH24:MI:SS'),";
+                    sql = sql + "TO_DATE('" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "','yyyy-mm-dd HH24:MI:SS'),";
                 }
                 else
                 {//sqlserver
@@ -429,13 +429,13 @@ namespace RFIDApplication.Common.Helper
                         sql = "insert into PI_PALLET_INFO_HIS(PIH_PALLET_ID,PIH_BARCODE_NUM,PIH_BARCODES,PIH_CREATE_DATE,PIH_CREATE_HISTORY_DATE,PIH_HISTORY_TYPE,PIH_CREATE_PC_IP,PIH_CREATE_USER,PIH_MEMO,PIH_ORG_CODE,PIH_INPUT_CODE) ";
                         // This history copy must run before the update at 389 so that it holds the
                         // old values, including PI_ORG_CODE and PI_INPUT_CODE.
-                        sql = sql + "select PI_PALLET_ID,PI_BARCODE_NUM,PI_BARCODES,PI_CREATE_DATE,TO_DATE('" + DateTime.Now + "','yyyy-mm-dd HH24:MI:SS'),1,PI_CREATE_PC_IP,PI_CREATE_USER,PI_MEMO,PI_ORG_CODE,PI_INPUT_CODE from PI_PALLET_INFO ";
+                        sql = sql + "select PI_PALLET_ID,PI_BARCODE_NUM,PI_BARCODES,PI_CREATE_DATE,TO_DATE('" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "','yyyy-mm-dd HH24:MI:SS'),1,PI_CREATE_PC_IP,PI_CREATE_USER,PI_MEMO,PI_ORG_CODE,PI_INPUT_CODE from PI_PALLET_INFO ";
                         sql = sql + "where PI_PALLET_ID='" + EscapeSql(model.PalletID) + "'";
                         iOperate.ExecuteNonQuery(orConn, sql, ot);
 
                         sql =
                             "update PI_PALLET_INFO set PI_BARCODE_NUM=" + model.SPalletInfo.Length.ToString()
-                            + ",PI_BARCODES='" + EscapeSql(pids) + "', PI_CREATE_DATE=TO_DATE('" + DateTime.Now +
+                            + ",PI_BARCODES='" + EscapeSql(pids) + "', PI_CREATE_DATE=TO_DATE('" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") +
                             "','yyyy-mm-dd HH24:MI:SS')";
                         sql = sql + "where PI_PALLET_ID='" + EscapeSql(model.PalletID) + "'";
 
@@ -447,7 +447,7 @@ namespace RFIDApplication.Common.Helper
                     }
                     catch (Exception exc)
                     {
-                        ot.Rollback();
+                        if (ot != null) ot.Rollback();
 
                         //日志
                         _Logger.Error(exc.Message);
@@ -488,7 +488,7 @@ namespace RFIDApplication.Common.Helper
                     }
                     catch (SqlException exce)
                     {
-                        ot.Rollback();
+                        if (ot != null) ot.Rollback();
 
                         //日志
                         _Logger.Error(exce.ToString());
@@ -497,7 +497,7 @@ namespace RFIDApplication.Common.Helper
                     }
                     catch (Exception exc)
                     {
-                        ot.Rollback();
+                        if (ot != null) ot.Rollback();
 
                         //日志
                         _Logger.Error(exc.Message);
@@ -550,14 +550,14 @@ namespace RFIDApplication.Common.Helper
 
                     //保存历史
                     sql = "insert into PI_PALLET_INFO_HIS(PIH_PALLET_ID,PIH_BARCODE_NUM,PIH_BARCODES,PIH_CREATE_DATE,PIH_CREATE_HISTORY_DATE,PIH_HISTORY_TYPE,PIH_CREATE_PC_IP,PIH_CREATE_USER,PIH_MEMO) ";
-                    sql = sql + "select PI_PALLET_ID,PI_BARCODE_NUM,PI_BARCODES,PI_CREATE_DATE,TO_DATE('" + DateTime.Now + "','yyyy-mm-dd HH24:MI:SS'),1,PI_CREATE_PC_IP,PI_CREATE_USER,PI_MEMO from PI_PALLET_INFO ";
+                    sql = sql + "select PI_PALLET_ID,PI_BARCODE_NUM,PI_BARCODES,PI_CREATE_DATE,TO_DATE('" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "','yyyy-mm-dd HH24:MI:SS'),1,PI_CREATE_PC_IP,PI_CREATE_USER,PI_MEMO from PI_PALLET_INFO ";
                     sql = sql + "where PI_PALLET_ID='" + EscapeSql(palletID) + "'";
                     iOperate.ExecuteNonQuery(orConn, sql, ot);
 
                     // The row is not removed. Its count is set to 0 and its barcodes to ' ', so
                     // GetPalletInfo still finds the pallet and returns an empty barcode array. A
                     // later UpdatePalletInfo then takes the edit path and writes history.
-                    sql = "update PI_PALLET_INFO set PI_BARCODE_NUM=0,PI_BARCODES=' ', PI_CREATE_DATE=TO_DATE('" + DateTime.Now + "','yyyy-mm-dd HH24:MI:SS') where PI_PALLET_ID='" + EscapeSql(palletID) + "'";
+                    sql = "update PI_PALLET_INFO set PI_BARCODE_NUM=0,PI_BARCODES=' ', PI_CREATE_DATE=TO_DATE('" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "','yyyy-mm-dd HH24:MI:SS') where PI_PALLET_ID='" + EscapeSql(palletID) + "'";
 
                     // This returns 0 when no row matches the pallet ID. In that case the history
                     // insert also copied nothing.
@@ -568,7 +568,7 @@ namespace RFIDApplication.Common.Helper
                 }
                 catch (OracleException exce)
                 {
-                    ot.Rollback();
+                    if (ot != null) ot.Rollback();
 
                     // Oracle errors are rethrown as a plain Exception carrying only the message.
                     // The original type and stack are not passed to the caller.
@@ -576,7 +576,7 @@ namespace RFIDApplication.Common.Helper
                 }
                 catch (Exception exc)
                 {
-                    ot.Rollback();
+                    if (ot != null) ot.Rollback();
 
                     // Other errors get a fixed prefix in front of their message.
                     throw new Exception("删除托盘信息失败!" + exc.Message);
@@ -614,14 +614,14 @@ namespace RFIDApplication.Common.Helper
                 }
                 catch (SqlException exce)
                 {
-                    ot.Rollback();
+                    if (ot != null) ot.Rollback();
                     // SQL Server errors are rethrown as a plain Exception carrying only the
                     // message.
                     throw new Exception(exce.Message);
                 }
                 catch (Exception)
                 {
-                    ot.Rollback();
+                    if (ot != null) ot.Rollback();
                     // Here the original message is dropped, and only the fixed text reaches the
                     // caller.
                     throw new Exception("删除托盘信息失败!");

@@ -96,7 +96,7 @@ namespace RFIDApplication.Common.Helper
                         // PI_CREATE_DATE with the current time, so the date reflects the last
                         // write, not the first.
                         strsql = "UPDATE PI_PALLET_INFO SET PI_BARCODE_NUM = " + count + ",PI_BARCODES='" + barcodes + "',PI_CREATE_DATE=" 
-                            + "TO_DATE('" + DateTime.Now + "','yyyy-mm-dd HH24:MI:SS'),PI_SORT_STATUS=" + 0 + " WHERE PI_PALLET_ID='" + palletID + "'";
+                            + "TO_DATE('" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "','yyyy-mm-dd HH24:MI:SS'),PI_SORT_STATUS=" + 0 + " WHERE PI_PALLET_ID='" + palletID + "'";
                     }
                     else
                     {
@@ -110,7 +110,7 @@ namespace RFIDApplication.Common.Helper
                     if (this._iDBType == 1)
                     {
                         strsql = "INSERT INTO PI_PALLET_INFO(PI_PALLET_ID, PI_BARCODE_NUM, PI_BARCODES, PI_CREATE_DATE) VALUES ("
-                            + "'" + palletID + "'," + count + ",'" + barcodes + "',TO_DATE('" + DateTime.Now + "','yyyy-mm-dd HH24:MI:SS'))";
+                            + "'" + palletID + "'," + count + ",'" + barcodes + "',TO_DATE('" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "','yyyy-mm-dd HH24:MI:SS'))";
                     }
                     else
                     {
@@ -161,7 +161,7 @@ namespace RFIDApplication.Common.Helper
                     if (this._iDBType == 1)
                     {
                         strsql = "UPDATE PI_PALLET_INFO SET PI_BARCODE_NUM = " + count + ",PI_BARCODES='" + barcodes + "',PI_CREATE_DATE="
-                            + "TO_DATE('" + DateTime.Now + "','yyyy-mm-dd HH24:MI:SS'), PI_SORT_STATUS=" + 0 + " WHERE PI_PALLET_ID='" + palletID + "'";
+                            + "TO_DATE('" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "','yyyy-mm-dd HH24:MI:SS'), PI_SORT_STATUS=" + 0 + " WHERE PI_PALLET_ID='" + palletID + "'";
                     }
                     else
                     {
@@ -175,7 +175,7 @@ namespace RFIDApplication.Common.Helper
                     if (this._iDBType == 1)
                     {
                         strsql = "INSERT INTO PI_PALLET_INFO(PI_PALLET_ID, PI_BARCODE_NUM, PI_BARCODES, PI_CREATE_DATE) VALUES ("
-                            + "'" + palletID + "'," + count + ",'" + barcodes + "',TO_DATE('" + DateTime.Now + "','yyyy-mm-dd HH24:MI:SS'))";
+                            + "'" + palletID + "'," + count + ",'" + barcodes + "',TO_DATE('" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "','yyyy-mm-dd HH24:MI:SS'))";
                     }
                     else
                     {
@@ -242,7 +242,7 @@ namespace RFIDApplication.Common.Helper
                         // This overload also resets PI_SORT_STATUS to 0 and overwrites the company
                         // codes, so re-writing a pallet clears its sort-scanned mark.
                         strsql += "PI_CREATE_DATE = TO_DATE('" 
-                            + DateTime.Now + "','yyyy-mm-dd HH24:MI:SS'), PI_SORT_STATUS=" + 0 + ",PI_ORG_CODE = '" + commerceCode + "',PI_INPUT_CODE = '" + inputCode 
+                            + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "','yyyy-mm-dd HH24:MI:SS'), PI_SORT_STATUS=" + 0 + ",PI_ORG_CODE = '" + commerceCode + "',PI_INPUT_CODE = '" + inputCode 
                             + "' WHERE PI_PALLET_ID='" + palletID + "'";
                     }
                     else
@@ -272,7 +272,7 @@ namespace RFIDApplication.Common.Helper
                         {
                             strsql += "'" + barcodes + "',";
                         }
-                        strsql += "TO_DATE('" + DateTime.Now + "','yyyy-mm-dd HH24:MI:SS'),'" + commerceCode + "','" + inputCode + "')";
+                        strsql += "TO_DATE('" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "','yyyy-mm-dd HH24:MI:SS'),'" + commerceCode + "','" + inputCode + "')";
                     }
                     else
                     {
@@ -409,7 +409,7 @@ namespace RFIDApplication.Common.Helper
                     if (this._iDBType == 1)
                     {
                         strsql = "UPDATE PI_PALLET_INFO SET PI_BARCODE_NUM = " + count + ",PI_BARCODES='" + barcodes + "',PI_CREATE_DATE="
-                            + "TO_DATE('" + DateTime.Now + "','yyyy-mm-dd HH24:MI:SS') WHERE PI_PALLET_ID='" + palletID + "'";
+                            + "TO_DATE('" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "','yyyy-mm-dd HH24:MI:SS') WHERE PI_PALLET_ID='" + palletID + "'";
                     }
                     else
                     {
@@ -423,7 +423,7 @@ namespace RFIDApplication.Common.Helper
                     if (this._iDBType == 1)
                     {
                         strsql = "INSERT INTO PI_PALLET_INFO(PI_PALLET_ID, PI_BARCODE_NUM, PI_BARCODES, PI_CREATE_DATE) VALUES ("
-                            + "'" + palletID + "'," + count + ",'" + barcodes + "',TO_DATE('" + DateTime.Now + "','yyyy-mm-dd HH24:MI:SS'))";
+                            + "'" + palletID + "'," + count + ",'" + barcodes + "',TO_DATE('" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "','yyyy-mm-dd HH24:MI:SS'))";
                     }
                     else
                     {
@@ -472,7 +472,7 @@ namespace RFIDApplication.Common.Helper
                     if (this._iDBType == 1)
                     {
                         strsql = "UPDATE PI_PALLET_INFO SET PI_BARCODE_NUM = " + count + ",PI_BARCODES='" + barcodes + "',PI_CREATE_DATE="
-                            + "TO_DATE('" + DateTime.Now + "','yyyy-mm-dd HH24:MI:SS') WHERE PI_PALLET_ID='" + palletID + "'";
+                            + "TO_DATE('" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "','yyyy-mm-dd HH24:MI:SS') WHERE PI_PALLET_ID='" + palletID + "'";
                     }
                     else
                     {
@@ -486,7 +486,7 @@ namespace RFIDApplication.Common.Helper
                     if (this._iDBType == 1)
                     {
                         strsql = "INSERT INTO PI_PALLET_INFO(PI_PALLET_ID, PI_BARCODE_NUM, PI_BARCODES, PI_CREATE_DATE) VALUES ("
-                            + "'" + palletID + "'," + count + ",'" + barcodes + "',TO_DATE('" + DateTime.Now + "','yyyy-mm-dd HH24:MI:SS'))";
+                            + "'" + palletID + "'," + count + ",'" + barcodes + "',TO_DATE('" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "','yyyy-mm-dd HH24:MI:SS'))";
                     }
                     else
                     {
@@ -546,7 +546,7 @@ namespace RFIDApplication.Common.Helper
                             strsql += "PI_BARCODES='" + barcodes + "',";
                         }
                         strsql += "PI_CREATE_DATE = TO_DATE('"
-                            + DateTime.Now + "','yyyy-mm-dd HH24:MI:SS'),PI_ORG_CODE = '" + commerceCode + "',PI_INPUT_CODE = '" + inputCode
+                            + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "','yyyy-mm-dd HH24:MI:SS'),PI_ORG_CODE = '" + commerceCode + "',PI_INPUT_CODE = '" + inputCode
                             + "' WHERE PI_PALLET_ID='" + palletID + "'";
                     }
                     else
@@ -577,7 +577,7 @@ namespace RFIDApplication.Common.Helper
                         {
                             strsql += "'" + barcodes + "',";
                         }
-                        strsql += "TO_DATE('" + DateTime.Now + "','yyyy-mm-dd HH24:MI:SS'),'" + commerceCode + "','" + inputCode + "')";
+                        strsql += "TO_DATE('" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "','yyyy-mm-dd HH24:MI:SS'),'" + commerceCode + "','" + inputCode + "')";
                     }
                     else
                     {
@@ -629,7 +629,7 @@ namespace RFIDApplication.Common.Helper
                     if (this._iDBType == 1)
                     {
                         strsql = "UPDATE PI_PALLET_INFO SET PI_BARCODE_NUM = " + count + ",PI_BARCODES='" + barcodes + "',PI_CREATE_DATE="
-                            + "TO_DATE('" + DateTime.Now + "','yyyy-mm-dd HH24:MI:SS') WHERE PI_PALLET_ID='" + palletID + "'";
+                            + "TO_DATE('" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "','yyyy-mm-dd HH24:MI:SS') WHERE PI_PALLET_ID='" + palletID + "'";
                     }
                     else
                     {
@@ -643,7 +643,7 @@ namespace RFIDApplication.Common.Helper
                     if (this._iDBType == 1)
                     {
                         strsql = "INSERT INTO PI_PALLET_INFO(PI_PALLET_ID, PI_BARCODE_NUM, PI_BARCODES, PI_CREATE_DATE) VALUES ("
-                            + "'" + palletID + "'," + count + ",'" + barcodes + "',TO_DATE('" + DateTime.Now + "','yyyy-mm-dd HH24:MI:SS'))";
+                            + "'" + palletID + "'," + count + ",'" + barcodes + "',TO_DATE('" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "','yyyy-mm-dd HH24:MI:SS'))";
                     }
                     else
                     {
@@ -783,7 +783,7 @@ namespace RFIDApplication.Common.Helper
                     if (this._iDBType == 1)
                     {
                         strsql = "INSERT INTO PI_PALLET_INFO(PI_PALLET_ID,PI_BARCODE_NUM,PI_BARCODES,PI_SORT_STATUS,PI_CREATE_DATE) VALUES('" + palletID + "'," 
-                            +count+ ",'" + barcodes + "'," + 1 + ",TO_DATE('" + DateTime.Now + "','yyyy-mm-dd HH24:MI:SS'))";
+                            +count+ ",'" + barcodes + "'," + 1 + ",TO_DATE('" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "','yyyy-mm-dd HH24:MI:SS'))";
                     }
                     else
                     {
@@ -850,7 +850,7 @@ namespace RFIDApplication.Common.Helper
                             strsql += "'" + barcodes + "',";
                         }
                         strsql += "" + 1 + ",TO_DATE('"
-                            + DateTime.Now + "','yyyy-mm-dd HH24:MI:SS'),'" + commerceCode + "')";
+                            + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "','yyyy-mm-dd HH24:MI:SS'),'" + commerceCode + "')";
                     }
                     else
                     {

@@ -97,6 +97,15 @@ namespace RFIDApplication.Common.Helper.Tests
 		}
 
 		[Fact]
+		public void ScanHelperReportsAnUnreachableDatabase()
+		{
+			UseHelper("server=127.0.0.1,1;uid=sa;pwd=x;database=BARCODE_COLLECT;Connect Timeout=2");
+			Assert.Throws<Exception>(() => BarcodePalletScanHelper.DeletePalletInfo("X", 2));
+			UseHelper("Data Source=127.0.0.1:1/orcl;User ID=u;Password=p");
+			Assert.Throws<Exception>(() => BarcodePalletScanHelper.DeletePalletInfo("X", 1));
+		}
+
+		[Fact]
 		public void UpdatePalletInfoWritesScansAndSorts()
 		{
 			UpdatePalletInfo upi = new UpdatePalletInfo(2);
