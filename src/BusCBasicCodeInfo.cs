@@ -217,24 +217,28 @@ namespace RFIDApplication.Common.Helper
                     dr.Read();
                     strTime[0] = dr["UT_UPD_TIME"].ToString();
                 }
+                dr.Close();
                 dr = SqlHelper.ExecuteReader(DataAccessManager.SysConnectionString, CommandType.Text, strCmd);
                 if (dr.HasRows)
                 {
                     dr.Read();
                     strTime[1] = dr["UT_UPD_TIME"].ToString();
                 }
+                dr.Close();
                 dr = SqlHelper.ExecuteReader(DataAccessManager.SysConnectionString, CommandType.Text, strCmdThree);
                 if (dr.HasRows)
                 {
                     dr.Read();
                     strTime[2] = dr["UT_UPD_TIME"].ToString();
                 }
+                dr.Close();
                 dr = SqlHelper.ExecuteReader(DataAccessManager.SysConnectionString, CommandType.Text, strCmdTwo);
                 if (dr.HasRows)
                 {
                     dr.Read();
                     strTime[3] = dr["UT_UPD_TIME"].ToString();
                 }
+                dr.Close();
                 return strTime;
             }
             catch (Exception)
@@ -265,6 +269,7 @@ namespace RFIDApplication.Common.Helper
                 {
                     strServer = null;
                 }
+                dr.Close();
                 return strServer;
             }
             catch (Exception)

@@ -34,7 +34,7 @@ namespace RFIDApplication.Common.Helper
 			}
 			// The path is relative to the current directory, so the RequestFile folder must
 			// already exist there.
-			this._filePath = @".\RequestFile\" + machineNumber  + "_" + DateTime.Now.ToString("yyyyMMddhms") +"_"+ mUUID + ".QDMXX";
+			this._filePath = @".\RequestFile\" + machineNumber  + "_" + DateTime.Now.ToString("yyyyMMddHHmmss") +"_"+ mUUID + ".QDMXX";
 		}
 
         /// <summary>

@@ -34,6 +34,7 @@ namespace RFIDApplication.Common.Helper
 		public void ReadDataFile(string fileName)
 		{
 			_fileToData=new FileToDataSet();
+			m_check=false;
 
 			using(StreamReader sr=new StreamReader(fileName,Encoding.Default))
 			{
@@ -114,15 +115,21 @@ namespace RFIDApplication.Common.Helper
 		public void UpdateAllDataTable()
 		{
 			SqlConnection conn=new SqlConnection(_strConnection);
-			conn.Open();
+			try
+			{
+				conn.Open();
 
-			InitialUpdateTime(conn);
+				InitialUpdateTime(conn);
 
-			UpdateCIG_BRAND(conn);
-			UpdateORG_CODE(conn);
-			UpdateCOUNTRY_CODE(conn);
-
-			conn.Close();
+				UpdateCIG_BRAND(conn);
+				UpdateORG_CODE(conn);
+				UpdateCOUNTRY_CODE(conn);
+			}
+			finally
+			{
+				// Closing also rolls back a table update that failed partway.
+				conn.Close();
+			}
 		}
 
 		private void InitialUpdateTime(SqlConnection conn)
@@ -169,9 +176,10 @@ namespace RFIDApplication.Common.Helper
 			{
 				string sql="delete from CL_CIG_BRAND";
 				SqlCommand cmd=null;
+				SqlTransaction tran=conn.BeginTransaction();
 				if (_fileToData.ReDataTable("CIG_BRAND").Rows.Count>0) 
 				{
-					cmd=new SqlCommand(sql,conn);
+					cmd=new SqlCommand(sql,conn,tran);
 					cmd.ExecuteNonQuery();
 				}
 				
@@ -180,7 +188,7 @@ namespace RFIDApplication.Common.Helper
 					sql="insert into CL_CIG_BRAND(CB_CODE,CB_NAME,CB_SERIES_NAME,CB_FACT_CODE,CB_FACT_NAME,CB_PACKAMOUNT,CB_PACK_NUM,";
 					sql+="CB_IS_STRANGE,CB_IS_PRINT,CB_MAX_PNUM,CB_IS_IMPORT,CB_BARCARRIER,CB_INNERBARCODE) values(";
 					sql+="@p0,@p1,@p2,@p3,@p4,@p5,@p6,@p7,@p8,@p9,@p10,@p11,@p12)";
-					cmd=new SqlCommand(sql,conn);
+					cmd=new SqlCommand(sql,conn,tran);
 					for (int j=0;j<13;j++)
 					{
 						cmd.Parameters.AddWithValue("@p"+j,_fileToData.ReDataTable("CIG_BRAND").Rows[i][j].ToString());
@@ -190,8 +198,9 @@ namespace RFIDApplication.Common.Helper
 
 				sql="update CL_INFO_UPDATE_TIME set UT_UPD_TIME='"+
 					_fileToData.LastUpdateTime[0]+"' where UT_CODE='CIG_BRAND'";
-				cmd=new SqlCommand(sql,conn);
+				cmd=new SqlCommand(sql,conn,tran);
 				cmd.ExecuteNonQuery();
+				tran.Commit();
 			}
 #endif
 		}
@@ -203,9 +212,10 @@ namespace RFIDApplication.Common.Helper
 			{
 				string sql="delete from CL_ORG_CODE";
 				SqlCommand cmd=null;
+				SqlTransaction tran=conn.BeginTransaction();
 				if (_fileToData.ReDataTable("ORG_CODE").Rows.Count>0) 
 				{
-					cmd=new SqlCommand(sql,conn);
+					cmd=new SqlCommand(sql,conn,tran);
 					cmd.ExecuteNonQuery();
 				}
 				
@@ -213,7 +223,7 @@ namespace RFIDApplication.Common.Helper
 				{
 					sql="insert into CL_ORG_CODE(OC_CODE,OC_NAME,OC_PROV_NAME,OC_TYPE) values(";
 					sql+="@p0,@p1,@p2,@p3)";
-					cmd=new SqlCommand(sql,conn);
+					cmd=new SqlCommand(sql,conn,tran);
 					for (int j=0;j<4;j++)
 					{
 						cmd.Parameters.AddWithValue("@p"+j,_fileToData.ReDataTable("ORG_CODE").Rows[i][j].ToString());
@@ -223,8 +233,9 @@ namespace RFIDApplication.Common.Helper
 				
 				sql="update CL_INFO_UPDATE_TIME set UT_UPD_TIME='"+
 					_fileToData.LastUpdateTime[2]+"' where UT_CODE='ORG_CODE'";
-				cmd=new SqlCommand(sql,conn);
+				cmd=new SqlCommand(sql,conn,tran);
 				cmd.ExecuteNonQuery();
+				tran.Commit();
 			}
 #endif
 		}
@@ -236,9 +247,10 @@ namespace RFIDApplication.Common.Helper
 			{
 				string sql="delete from CL_COUNTRY_CODE";
 				SqlCommand cmd=null;
+				SqlTransaction tran=conn.BeginTransaction();
 				if (_fileToData.ReDataTable("COUNTRY_CODE").Rows.Count>0) 
 				{
-					cmd=new SqlCommand(sql,conn);
+					cmd=new SqlCommand(sql,conn,tran);
 					cmd.ExecuteNonQuery();
 				}
 				
@@ -246,7 +258,7 @@ namespace RFIDApplication.Common.Helper
 				{
 					sql="insert into CL_COUNTRY_CODE(CC_CODE,CC_NAME) values(";
 					sql+="@p0,@p1)";
-					cmd=new SqlCommand(sql,conn);
+					cmd=new SqlCommand(sql,conn,tran);
 					for (int j=0;j<2;j++)
 					{
 						cmd.Parameters.AddWithValue("@p"+j,_fileToData.ReDataTable("COUNTRY_CODE").Rows[i][j].ToString());
@@ -256,8 +268,9 @@ namespace RFIDApplication.Common.Helper
 				
 				sql="update CL_INFO_UPDATE_TIME set UT_UPD_TIME='"+
 					_fileToData.LastUpdateTime[1]+"' where UT_CODE='COUNTRY_CODE'";
-				cmd=new SqlCommand(sql,conn);
+				cmd=new SqlCommand(sql,conn,tran);
 				cmd.ExecuteNonQuery();
+				tran.Commit();
 			}
 #endif
 		}

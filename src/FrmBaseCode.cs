@@ -293,10 +293,10 @@ namespace RFIDApplication.Common.Helper
         private void RefreshAllList()
         {
             SqlConnection conn = new SqlConnection(_fileOperate.ConnectionString);
-            conn.Open();
 
             try
             {
+                conn.Open();
                 //刷新数据表状态
                 this.RefreshlsvUpdateTimeList(conn);
                 this.RefreshdgvCigBrandList(conn);
@@ -360,17 +360,19 @@ namespace RFIDApplication.Common.Helper
         /// </summary>
         private void SetInfo(string info)
         {
-            if (_progressBar != null)
+            FrmProgressBar progressBar = _progressBar;
+            if (progressBar != null)
             {
-                _progressBar.LabelText = info;
-                _progressBar.ChangeInfo(info);
+                progressBar.LabelText = info;
+                progressBar.ChangeInfo(info);
             }
         }
         private void ChangeStatus(bool status)
         {
-            if (_progressBar != null)
+            FrmProgressBar progressBar = _progressBar;
+            if (progressBar != null)
             {
-                _progressBar.SetBtnStatus(status);
+                progressBar.SetBtnStatus(status);
             }
         }
 
@@ -425,6 +427,8 @@ namespace RFIDApplication.Common.Helper
                 _progressBar.ShowDialog();
                 // Cleared so later callbacks skip the closed dialog.
                 _progressBar = null;
+                // The dialog closes only once the update has ended (success, error or timeout).
+                _BCSocketClient.Close();
             }
             catch (Exception ex)
             {
@@ -746,16 +750,17 @@ namespace RFIDApplication.Common.Helper
 
                     return;
 
-                foreach (DataRowView drv in cboSeriesName.Items)
+                foreach (object item in cboSeriesName.Items)
                 {
-                    if (drv[0].ToString().StartsWith(cboSeriesName.Text.Trim()))
+                    string itemText = cboSeriesName.GetItemText(item);
+                    if (itemText.StartsWith(cboSeriesName.Text.Trim()))
                     {
                         string strLeft = cboSeriesName.Text.Trim();
-                        if (drv[0].ToString().StartsWith(strLeft))
+                        if (itemText.StartsWith(strLeft))
                         {
-                            cboSeriesName.Text = drv[0].ToString();
+                            cboSeriesName.Text = itemText;
                             cboSeriesName.SelectionStart = strLeft.Length;
-                            cboSeriesName.SelectionLength = drv[0].ToString().Length - strLeft.Length;
+                            cboSeriesName.SelectionLength = itemText.Length - strLeft.Length;
                             break;
                         }
                     }                   
@@ -782,16 +787,17 @@ namespace RFIDApplication.Common.Helper
 
                     return;
 
-                foreach (DataRowView drv in cboProv.Items)
+                foreach (object item in cboProv.Items)
                 {
-                    if (drv[0].ToString().StartsWith(cboProv.Text.Trim()))
+                    string itemText = cboProv.GetItemText(item);
+                    if (itemText.StartsWith(cboProv.Text.Trim()))
                     {
                         string strLeft = cboProv.Text.Trim();
-                        if (drv[0].ToString().StartsWith(strLeft))
+                        if (itemText.StartsWith(strLeft))
                         {
-                            cboProv.Text = drv[0].ToString();
+                            cboProv.Text = itemText;
                             cboProv.SelectionStart = strLeft.Length;
-                            cboProv.SelectionLength = drv[0].ToString().Length - strLeft.Length;
+                            cboProv.SelectionLength = itemText.Length - strLeft.Length;
                             break;
                         }
                     }

@@ -160,10 +160,19 @@ namespace RFIDApplication.Common.Helper.Tests
 					Assert.Equal(new[] { "全部", "黄鹤楼" }, Find<ComboBox>(form, "cboSeriesName").Items.Cast<string>().ToArray());
 					Assert.Equal("2026-12-01", items.Items[0].SubItems[1].Text);
 					Assert.Equal("2026-12-02", items.Items[2].SubItems[1].Text);
+
+					// An insert failing partway (a brand listed twice against a unique code) leaves the table as it was.
+					Db.Exec("create unique index UX_CB_CODE on CL_CIG_BRAND(CB_CODE)");
+					string twice = "6901028000097,黄金叶,黄金叶,41010001,河南中烟,20,10,1,1,50,1,01,6901028000119\n";
+					WriteData(Path.Combine(server.DataFolder, "CIG_BRAND.txt"), "2026-12-09 00:00:00\n" + twice + twice);
+					Assert.Equal("更新基础代码失败!", RunUpdate(form, out enabled));
+					Assert.Equal(2, Convert.ToInt32(Db.Scalar("select count(*) from CL_CIG_BRAND")));
+					Assert.Equal(new DateTime(2026, 12, 1, 8, 30, 0), Db.Scalar("select UT_UPD_TIME from CL_INFO_UPDATE_TIME where UT_CODE='CIG_BRAND'"));
 				}
 				finally
 				{
 					form.Close();
+					Db.Exec("drop index if exists UX_CB_CODE");
 				}
 			}
 		}
@@ -192,6 +201,45 @@ namespace RFIDApplication.Common.Helper.Tests
 				{
 					form.Close();
 				}
+			}
+		}
+
+		[Fact]
+		public void FormWithTheDatabaseDownReportsTheFailure()
+		{
+			using (Dialogs dialogs = new Dialogs())
+			{
+				FrmBaseCode form = FrmBaseCode.GetInstance("server=127.0.0.1,1;uid=sa;pwd=x;database=BARCODE_COLLECT;Connect Timeout=2", "M01", "127.0.0.1", 1, EnumOperType.Download);
+				try
+				{
+					form.Show();
+					Application.DoEvents();
+					Assert.Single(dialogs.Texts);
+				}
+				finally
+				{
+					form.Close();
+				}
+			}
+		}
+
+		[Fact]
+		public void LatestUpdateTimesCanBeReadAgainAndAgain()
+		{
+			Seed();
+			MethodInfo latest = typeof(FrmBaseCode).Assembly.GetType("RFIDApplication.Common.Helper.BusCBasicCodeInfo").GetMethod("GetLatestTimeContent");
+			SqlServerHelper.SysConnectionString = Db.ConnString + ";Max Pool Size=4;Connect Timeout=3";
+			try
+			{
+				for (int i = 0; i < 3; i++)
+				{
+					string[] times = (string[])latest.Invoke(null, null);
+					Assert.Equal(new DateTime(2026, 1, 5).ToString(), times[3]);
+				}
+			}
+			finally
+			{
+				SqlServerHelper.SysConnectionString = Db.ConnString;
 			}
 		}
 	}
