@@ -67,6 +67,7 @@ namespace RFIDApplication.Common.Helper
             //数据区
             for (int i = 0; i < rowscount; i++)
             {
+                if (tmpDgv.Rows[i].IsNewRow) continue;
                 Excelrow++;
                 Execelcol = 0;
                 for (int j = 0; j < colscount; j++)
@@ -80,7 +81,15 @@ namespace RFIDApplication.Common.Helper
             }
 
 
-            objWorkbook.SaveCopyAs(strFileName); //保存
+            try
+            {
+                objWorkbook.SaveCopyAs(strFileName); //保存
+            }
+            finally
+            {
+                objWorkbook.Close(false);
+                objExcel.Quit();
+            }
         }
 
 
@@ -124,7 +133,15 @@ namespace RFIDApplication.Common.Helper
                 }
             }
 
-            objWorkbook.SaveCopyAs(strFileName); //保存
+            try
+            {
+                objWorkbook.SaveCopyAs(strFileName); //保存
+            }
+            finally
+            {
+                objWorkbook.Close(false);
+                objExcel.Quit();
+            }
         }
     }
 }

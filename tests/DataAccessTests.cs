@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.Data.SqlClient;
 using RFIDApplication.Common.Helper.AuditLog;
+using RFIDApplication.Common.Helper.DBOperateHelper;
 using RFIDApplication.Common.Helper.ErrorLog;
 using Xunit;
 
@@ -83,6 +84,14 @@ namespace RFIDApplication.Common.Helper.Tests
 			Assert.Equal("读码失败\"", rows[0]["BEI_ERRORINFO"]);
 			Assert.Equal(when, (DateTime)rows[0]["BEI_DATE"]);
 			Assert.Empty(BusErrorLog.GetLogInfo(when.AddSeconds(1).ToString(), when.AddDays(1).ToString()).Tables[0].Select("BEI_BSI_CODE='T4'"));
+		}
+
+		[Fact]
+		public void FillDataSetNamesEachResultSet()
+		{
+			DataSet ds = new DataSet();
+			new SQLServerDBOperate().FillDataSet(Db.ConnString, "SELECT 1 AS N; SELECT 2 AS N; SELECT 3 AS N", ds, "A", "B", "C");
+			Assert.Equal(3, Convert.ToInt32(ds.Tables["C"].Rows[0]["N"]));
 		}
 
 		private static string Names(string prefix)

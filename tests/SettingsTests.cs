@@ -16,6 +16,8 @@ namespace RFIDApplication.Common.Helper.Tests
 			Assert.Equal("a", SysPropertyManager.GetPara(path, "db", "SERVER", "x"));
 			Assert.Null(SysPropertyManager.GetPara(path, "Db", "Port", "1433"));
 			Assert.Equal("1433", SysPropertyManager.GetPara(path, "Db", "Port", "1"));
+			Assert.Null(SysPropertyManager.GetPara(path, "DB", "Timeout", "30"));
+			Assert.Equal("30", SysPropertyManager.GetPara(path, "DB", "Timeout", "1"));
 			SysPropertyManager.AddPara(path, "Scanner", "Com", "COM3");
 			Assert.Equal("COM3", SysPropertyManager.GetPara(path, "Scanner", "Com", ""));
 			File.Delete(path);

@@ -84,14 +84,14 @@ namespace RFIDApplication.Common.Helper.Controls
                 {
                     value = DefaultMinDate;
                 }
-                // Raising MinDate does not re-clamp the current Value. It can sit outside the
-                // range until Value is set again.
+                // Raising MinDate above the current Value moves Value up to it.
                 if (value > _maxDate)
                 {
                     throw new Exception("MinDate must smaller than or equal to MaxDate.");
                 }
 
                 _minDate = value;
+                if (_value < _minDate) Value = _minDate;
             }
         }
 
@@ -111,6 +111,7 @@ namespace RFIDApplication.Common.Helper.Controls
                 }
 
                 _maxDate = value;
+                if (_value > _maxDate) Value = _maxDate;
             }
         }
 

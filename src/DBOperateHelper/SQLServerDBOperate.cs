@@ -191,7 +191,7 @@ namespace RFIDApplication.Common.Helper.DBOperateHelper
                     if (strTableNames[i] == null || strTableNames[i].Length == 0)
                         throw new ArgumentException("The tableNames parameter must contain a list of tables, a value was provided as null or empty string.", "tableNames");
                     da.TableMappings.Add(strTableName, strTableNames[i]);
-                    strTableName = strTableName + (i + 1).ToString();
+                    strTableName = "Table" + (i + 1).ToString();
                 }
             }
             

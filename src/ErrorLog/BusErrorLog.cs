@@ -8,7 +8,7 @@ namespace RFIDApplication.Common.Helper.ErrorLog
 {
     /// <summary>
     /// Static helpers that read and write rows of BC_ERRORLOG_INFO; every call opens a fresh
-    /// connection held in one shared static field.
+    /// connection held in a static field of the calling thread.
     /// </summary>
     public class BusErrorLog
     {
@@ -18,9 +18,9 @@ namespace RFIDApplication.Common.Helper.ErrorLog
 
 
         /// <summary>
-        /// Shared across all calls and threads, so concurrent calls overwrite each other's
-        /// connection before the finally block closes it.
+        /// One per thread, so concurrent calls on other threads do not overwrite it.
         /// </summary>
+        [ThreadStatic]
         private static SqlConnection con;
         public static string constr;
 							
@@ -72,10 +72,8 @@ namespace RFIDApplication.Common.Helper.ErrorLog
                 ScanInfo = ScanInfo.Replace("'", "\"");
 
                 string strsql = "INSERT INTO BC_ERRORLOG_INFO(BEI_DATE,BEI_ERRORINFO,BEI_BSI_CODE) VALUES(@date,@errorinfo,@scaninfo)";
-                // The date is sent as text in the current culture's format, so the database must
-                // be able to parse that format.
                 SqlHelper.ExecuteNonQuery(con, CommandType.Text, strsql,
-                    new SqlParameter("@date", Errordatetime.ToString()),
+                    new SqlParameter("@date", Errordatetime),
                     new SqlParameter("@errorinfo", ErrorInfo),
                     new SqlParameter("@scaninfo", ScanInfo));
             }

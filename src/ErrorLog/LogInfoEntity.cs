@@ -23,7 +23,7 @@ namespace RFIDApplication.Common.Helper.ErrorLog
                
                 for (int i = 0; i < addressList.Length; i++)
                 {   
-                    strIP +=  addressList[i].ToString();
+                    strIP += (i > 0 ? "," : "") + addressList[i].ToString();
                 }
                 // The field is written directly, skipping the quote replacement that the LogSource
                 // setter applies.

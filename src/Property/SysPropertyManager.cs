@@ -243,6 +243,8 @@ namespace RFIDApplication.Common.Helper.Property
 					{
 						if(xn.Name.Trim().ToLower().Equals(strLevelOne.ToLower().Trim()))
 						{
+							// AddPara matches names exactly, so it is given the node's own name.
+							strLevelOne=xn.Name;
 							xn=xn.FirstChild;
 							//遍历配置值选项
 							while(xn!=null)

@@ -193,8 +193,10 @@ namespace RFIDApplication.Common.Helper.PropertyTransfer
 				SysConnection.Open();
 				// The adapter runs commText on the already opened connection and adds the result
 				// tables to the caller's DataSet.
-				OdbcDataAdapter oda=new OdbcDataAdapter(commText,SysConnection);
-				oda.Fill(ds);
+				using(OdbcDataAdapter oda=new OdbcDataAdapter(oc))
+				{
+					oda.Fill(ds);
+				}
 			}
 			catch(Exception ex)
 			{
@@ -202,6 +204,7 @@ namespace RFIDApplication.Common.Helper.PropertyTransfer
 			}
 			finally
 			{
+				oc.Dispose();
 				if(SysConnection.State==ConnectionState.Open)
 				{
 					SysConnection.Close();

@@ -13,6 +13,7 @@ namespace Microsoft.Office.Interop.Excel
 		int SheetsInNewWorkbook { set; }
 		Workbooks Workbooks { get; }
 		Range Cells { get; }
+		void Quit();
 	}
 
 	public class ApplicationClass : Application
@@ -24,6 +25,7 @@ namespace Microsoft.Office.Interop.Excel
 		public int SheetsInNewWorkbook { set { } }
 		public Workbooks Workbooks { get { return new Workbooks(_cells); } }
 		public Range Cells { get { return _cells; } }
+		public void Quit() { }
 	}
 
 	public class Workbooks
@@ -56,6 +58,8 @@ namespace Microsoft.Office.Interop.Excel
 			foreach (List<string> row in _cells.Rows) lines.Add(string.Join("\t", row));
 			File.WriteAllLines((string)Filename, lines);
 		}
+
+		public void Close(object SaveChanges) { }
 	}
 
 	public class Range
