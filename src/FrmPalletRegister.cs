@@ -293,14 +293,14 @@ namespace RFIDApplication.Common.Helper
         }
 
         /// <summary>
-        /// The DB type is stored after LoadXMLParam, so the parameter control built during loading
-        /// receives the default value 0.
+        /// The DB type is stored before LoadXMLParam, so the parameter control built during loading
+        /// receives it.
         /// </summary>
         public FrmPalletRegister(int iDBType)
         {
             InitializeComponent();
-            LoadXMLParam();
             this.iPalletInfoDBType = iDBType;
+            LoadXMLParam();
         }
 
         public FrmPalletRegister(string id, int iDBType)
@@ -311,9 +311,9 @@ namespace RFIDApplication.Common.Helper
             this.Text = "修改电子标签读写器";
             this.lblID.Text = id;
 
-            LoadXMLParam();
-
             this.iPalletInfoDBType = iDBType;
+
+            LoadXMLParam();
         }
 
         public FrmPalletRegister()
@@ -520,9 +520,10 @@ namespace RFIDApplication.Common.Helper
             }
             catch (Exception ex)
             {
-                // On any parse or load failure the form closes itself from inside its constructor.
+                // On any parse or load failure the form closes itself as soon as it is loaded, so
+                // ShowDialog returns Cancel.
                 MessageHelper.MsgError("加载设备配置文件失败！" + ex.Message + "\r\n" + ex.StackTrace);
-                this.Close();
+                this.Load += delegate { this.Close(); };
             }
         }
 
@@ -571,9 +572,9 @@ namespace RFIDApplication.Common.Helper
             model.DeviceControlFullClassName = this.curDeviceList[index1].fullClassName;
 
             // The plug-in control placed by SetCtlParam is expected to be the only child of
-            // panelParam.
-            IRFIDParam param = panelParam.Controls[0] as IRFIDParam;
-            model.CompoInfo = param.GetParam();
+            // panelParam; without one the parameters count as not valid.
+            IRFIDParam param = panelParam.Controls.Count > 0 ? panelParam.Controls[0] as IRFIDParam : null;
+            model.CompoInfo = param == null ? "" : param.GetParam();
 
             // An empty string from GetParam means the plug-in rejected its input, and nothing is
             // saved.
@@ -671,7 +672,10 @@ namespace RFIDApplication.Common.Helper
                     deviceParam.SetParam(param);
                 }
                 UserControl ctl = deviceParam as UserControl;
-                panelParam.Controls.Clear();
+                while (panelParam.Controls.Count > 0)
+                {
+                    panelParam.Controls[0].Dispose();
+                }
                 panelParam.Controls.Add(ctl);
             }
             if (curDeviceList[0].standType == "EPC2")
@@ -690,7 +694,10 @@ namespace RFIDApplication.Common.Helper
                     deviceParam.SetParam(param);
                 }
                 UserControl ctl = deviceParam as UserControl;
-                panelParam.Controls.Clear();
+                while (panelParam.Controls.Count > 0)
+                {
+                    panelParam.Controls[0].Dispose();
+                }
                 panelParam.Controls.Add(ctl);
             }
 
@@ -708,7 +715,10 @@ namespace RFIDApplication.Common.Helper
                     deviceParam.SetParam(param);
                 }
                 UserControl ctl = deviceParam as UserControl;
-                panelParam.Controls.Clear();
+                while (panelParam.Controls.Count > 0)
+                {
+                    panelParam.Controls[0].Dispose();
+                }
                 panelParam.Controls.Add(ctl);
             }
         }

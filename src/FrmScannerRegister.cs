@@ -51,10 +51,10 @@ namespace RFIDApplication.Common.Helper
 
         protected override bool UpdateDevice(PalletCollector model)
         {
-            // Update returns -1 when another reader already has the name.
+            // Update returns -1 when another reader already has the code or the name.
             if (new ScannerAdapterRegister(strSqlConnectin).Update(model) == -1)
             {
-                MessageHelper.Warning("此读写器名称已经存在！");
+                MessageHelper.Warning("此读写器编号或名称已经存在！");
                 return false;
             }
             return true;

@@ -91,12 +91,14 @@ namespace RFIDApplication.Common.Helper
         public int Update(PalletCollector model)
         {
             StringBuilder strSql = new StringBuilder();
-            strSql.Append("SELECT * FROM CL_SCANNER_ADAPTER_REG WHERE SAG_COMPO_CODE !=@SAG_COMPO_CODE AND SAG_COMPO_NAME=@SAG_COMPO_NAME");
+            strSql.Append("SELECT * FROM CL_SCANNER_ADAPTER_REG WHERE SAG_ID !=@SAG_ID AND (SAG_COMPO_CODE=@SAG_COMPO_CODE OR SAG_COMPO_NAME=@SAG_COMPO_NAME)");
             SqlParameter[] parameters1 = {
 					new SqlParameter("@SAG_COMPO_CODE", SqlDbType.VarChar,20),
-					new SqlParameter("@SAG_COMPO_NAME", SqlDbType.VarChar,200)		};
+					new SqlParameter("@SAG_COMPO_NAME", SqlDbType.VarChar,200),
+					new SqlParameter("@SAG_ID", SqlDbType.BigInt,8)		};
             parameters1[0].Value = model.CompoCode;
             parameters1[1].Value = model.CompoName;
+            parameters1[2].Value = model.ID;
             DataSet ds = SqlHelper.ExecuteDataset(con, CommandType.Text, strSql.ToString(), parameters1);
             if (ds.Tables[0].Rows.Count > 0)
             {

@@ -4,6 +4,8 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Dorvilix.Commerce.Comlib;
+using RFIDApplication.Common.Helper.Property;
+using RFIDApplication.Common.Model;
 using Xunit;
 
 namespace RFIDApplication.Common.Helper.Tests
@@ -216,6 +218,59 @@ namespace RFIDApplication.Common.Helper.Tests
 				Assert.Equal("删除成功！", d.Last);
 				Assert.Null(Row(list, "listviewDevice", code));
 				Click(list, "btnDeviceReturn");
+			}
+		}
+
+		[Fact]
+		public void ScannerAdapterUpdateRefusesOnlyAnotherRecordsCodeOrName()
+		{
+			string code = "U" + DateTime.Now.Ticks % 100000000;
+			ScannerAdapterRegister reg = new ScannerAdapterRegister(Db.ConnString);
+			reg.Add(new PalletCollector { CompoCode = code, CompoName = "适配器" + code, State = "1" });
+			reg.Add(new PalletCollector { CompoCode = code + "B", CompoName = "适配器" + code + "B", State = "1" });
+			int id = Convert.ToInt32(Db.Scalar("select SAG_ID from CL_SCANNER_ADAPTER_REG where SAG_COMPO_CODE='" + code + "'"));
+			Assert.Equal(-1, reg.Update(new PalletCollector { ID = id, CompoCode = code + "B", CompoName = "新适配器" + code, State = "1" }));
+			Assert.Equal(1, reg.Update(new PalletCollector { ID = id, CompoCode = code + "C", CompoName = "适配器" + code, State = "1" }));
+			Db.Exec("delete from CL_SCANNER_ADAPTER_REG where SAG_COMPO_CODE like '" + code + "%'");
+		}
+
+		/// <summary>An EPC Gen2 driver whose parameter control reports the database type it was built with.</summary>
+		public class Epc2Adapter : IRFIDEPC2ControlAdapter
+		{
+			public IRFIDParam GetRFIDParamCtl(int iDBType) { return new DbTypeParam { Param = iDBType.ToString() }; }
+		}
+
+		public class DbTypeParam : UserControl, IRFIDParam
+		{
+			public string Param;
+			public string GetParam() { return Param; }
+			public void SetParam(string param) { Param = param; }
+		}
+
+		[Fact]
+		public void ReaderDialogGetsItsDatabaseTypeAndCancelsOnABadConfiguration()
+		{
+			string saved = SysPropertyManager.InstallPath;
+			SysPropertyManager.InstallPath = Path.Combine(Path.GetTempPath(), "rfid-config-" + Guid.NewGuid().ToString("N"));
+			string config = Path.Combine(SysPropertyManager.InstallPath, "Configuration", "DeviceConfiguration.xml");
+			Directory.CreateDirectory(Path.GetDirectoryName(config));
+			try
+			{
+				File.WriteAllText(config, "<DeviceConfiguration><DeviceType TypeName=\"EPC2\" TypeDLLName=\"EPC2.dll\" TypeFullClassName=\"\"><Device DeviceDLLName=\""
+					+ typeof(Epc2Adapter).Assembly.Location + "\" DeviceFullClassName=\"" + typeof(Epc2Adapter).FullName + "\">读写器</Device></DeviceType></DeviceConfiguration>");
+				using (var f = new FrmPalletRegister(2))
+					Assert.Equal("2", ((IRFIDParam)Find(f, "panelParam").Controls[0]).GetParam());
+				File.WriteAllText(config, "<DeviceConfiguration>");
+				using (var d = new Dialogs())
+				using (var f = new FrmPalletRegister(2))
+				{
+					Assert.Equal(DialogResult.Cancel, f.ShowDialog());
+					Assert.StartsWith("加载设备配置文件失败！", d.Texts[0]);
+				}
+			}
+			finally
+			{
+				SysPropertyManager.InstallPath = saved;
 			}
 		}
 	}

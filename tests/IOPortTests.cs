@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.IO;
+using System.Reflection;
 using System.Windows.Forms;
 using Dorvilix.Commerce.Comlib;
 using RFIDApplication.Common.Helper.Controller.Helper;
@@ -242,6 +243,35 @@ namespace RFIDApplication.Common.Helper.Tests
 				Assert.Equal("入口'东", Db.Scalar("select REMARK from SUB_MODBUS_REGISTER where CODE = 'SMT1'"));
 				Assert.Equal(param, Db.Scalar("select PARAMS from SUB_MODBUS_REGISTER where CODE = 'SMT1'"));
 			}
+		}
+
+		[Fact]
+		public void EditedSubDeviceStaysOnItsModuleWhenASwitchIsRefused()
+		{
+			UICommon.ConnString = Db.ConnString;
+			Db.Exec("delete from SUB_MODBUS_REGISTER where MODBUS like 'MBS%'");
+			Db.Exec("delete from MODBUS_REGISTER where CODE like 'MBS%'");
+			foreach (string m in new[] { "1", "2", "3" })
+				Db.Exec("insert into MODBUS_REGISTER (CODE, NAME, PROPERTY, INPUT_NUM, OUTPUT_NUM) values ('MBS" + m + "', '模块" + m + "', '10.20.30.4" + m + ":502', '4', '0')");
+			Db.Exec("insert into SUB_MODBUS_REGISTER (CODE, NAME, TYPE, PARAMS, MODBUS, STATUS, REMARK) values ('SMS1', '输入', 'PLC输入', '2;', 'MBS1', 0, '')");
+			using (var d = new Dialogs { Answer = DialogResult.Yes })
+			using (var form = new FrmSubModbusRegister_New(new Logger(Path.GetTempPath()), "SMS1"))
+			{
+				form.Show();
+				Application.DoEvents();
+				ComboBox module = Ctl<ComboBox>(form, "cboModbus");
+				module.SelectedValue = "MBS2";
+				Ctl<ComboBox>(form, "cboLinkPort").SelectedValue = 3;
+				// Refusing a further switch brings back the saved module with its own port.
+				d.Answer = DialogResult.No;
+				module.SelectedValue = "MBS3";
+				Assert.Equal("MBS1", module.SelectedValue);
+				Assert.Equal(2, Ctl<ComboBox>(form, "cboLinkPort").SelectedValue);
+			}
+			// The address check matches whole addresses only.
+			MethodInfo isExist = typeof(UICommon).Assembly.GetType("RFIDApplication.Common.Helper.Controller.Bussiness.BusModbusRegister").GetMethod("IsExistModus", new[] { typeof(string) });
+			Assert.False((bool)isExist.Invoke(null, new object[] { "10.20.30.4" }));
+			Assert.True((bool)isExist.Invoke(null, new object[] { "10.20.30.41" }));
 		}
 	}
 }

@@ -107,6 +107,28 @@ namespace RFIDApplication.Common.Helper.Tests
 		}
 
 		[Fact]
+		public void SubDeviceDialogTakesATypedPortAndStaysOpenWhenTheAddFails()
+		{
+			// a database of its own without the port table, so the port update of the add fails
+			UICommon.ConnString = Db.ConnString.Replace("BARCODE_COLLECT", "NOPORT" + Guid.NewGuid().ToString("N"));
+			UICommon.ExecuteNonQuery("insert into MODBUS_REGISTER (CODE,NAME,PROPERTY) values ('M1','IO模块','')");
+			UICommon.ExecuteNonQuery("drop table IO_PORT_REGISTER");
+			using (var d = new Dialogs())
+			using (var dlg = new SubModbusRegister())
+			{
+				dlg.Show();
+				Get<TextBox>(dlg, "txtCode").Text = "L1";
+				Get<TextBox>(dlg, "txtName").Text = "报警灯一";
+				Get<TextBox>(dlg, "txtIOSelect").Text = "Y1";
+				Click(dlg, "btnAddSub_Click");
+				Assert.Equal("红灯-Y1;\r\n", Get<TextBox>(dlg, "txtParams").Text);
+				Get<Button>(dlg, "btnAdd").PerformClick();
+				Assert.Equal(DialogResult.None, dlg.DialogResult);
+				Assert.Equal(0, UICommon.ExecuteDataSet("select * from SUB_MODBUS_REGISTER", "T").Tables[0].Rows.Count);
+			}
+		}
+
+		[Fact]
 		public void WriteMultiRegSendsTheWordsToTheIOModule()
 		{
 			using (var slave = new StandIn("modbus"))

@@ -29,26 +29,23 @@ namespace RFIDApplication.Common.Helper.Controller.Bussiness
             string strSql = null;
             if (!string.IsNullOrEmpty(modbusCode))
             {
-                strSql = "select 1 from MODBUS_REGISTER where CODE<>'" + EscapeSql(modbusCode) + "' and " + "PROPERTY like '%" + EscapeSql(ip) + "%'";
+                strSql = "select 1 from MODBUS_REGISTER where CODE<>@CODE and (PROPERTY=@IP or PROPERTY like @IPPORT)";
             }
             else
             {
-                strSql = "select 1 from MODBUS_REGISTER where PROPERTY like '%" + EscapeSql(ip) + "%'";
+                strSql = "select 1 from MODBUS_REGISTER where PROPERTY=@IP or PROPERTY like @IPPORT";
             }
             try
             {
-                return UICommon.ExecuteDataSet(strSql, "Table1").Tables[0].Rows.Count != 0;
+                // The address matches whole, alone or followed by ":port".
+                SqlParameter[] paras = new SqlParameter[] { new SqlParameter("@CODE", modbusCode ?? ""), new SqlParameter("@IP", ip ?? ""), new SqlParameter("@IPPORT", ip + ":%") };
+                return UICommon.ExecuteDataSet(strSql, "Table1", paras).Tables[0].Rows.Count != 0;
             }
             catch (Exception ex)
             {
                 throw ex;
             }
             
-        }
-
-        private static string EscapeSql(string value)
-        {
-            return value == null ? null : value.Replace("'", "''");
         }
     }
 }

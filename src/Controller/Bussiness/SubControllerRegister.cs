@@ -191,7 +191,7 @@ namespace RFIDApplication.Common.Helper.Controller.Bussiness
 			{
 				// The connection is closed only if it was opened, and the return value or
 				// exception from the try block still passes through.
-				if(conn.State == System.Data.ConnectionState.Open)
+				if(conn != null && conn.State == System.Data.ConnectionState.Open)
 				{
 					conn.Close();
 				}

@@ -536,11 +536,12 @@ namespace RFIDApplication.Common.Helper.Controller.UI
                     return;
                 }
                // Moving to another module drops the saved ports. If the user says no, the original
-               // module is selected again, with the flag set so the change is ignored.
+               // module and its saved settings are loaded again, with the flag set so the change is
+               // ignored.
                if(MessageHelper.Question("切换所属IO模块将使原设置参数无效！\n确定要切换所属IO模块？")==DialogResult.No)
                {
                    _firstLoadFlag = true;
-                   this.cboModbus.SelectedValue = _modbusCode;   
+                   FrmSubModbusRegister_New_Load(null, null);
                    _firstLoadFlag = false;
                    return;
                }

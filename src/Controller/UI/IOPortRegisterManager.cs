@@ -66,6 +66,7 @@ namespace RFIDApplication.Common.Helper.Controller.UI
             {
                 AddInfoToList();
             } 
+            ior.Dispose();
         }
 
         /// <summary>
@@ -87,6 +88,7 @@ namespace RFIDApplication.Common.Helper.Controller.UI
             {
                 AddInfoToList();
             }
+            ior.Dispose();
         }
 
         /// <summary>

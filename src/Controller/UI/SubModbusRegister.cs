@@ -188,6 +188,11 @@ namespace RFIDApplication.Common.Helper.Controller.UI
                         {
                             MessageHelper.MsgInfo("添加成功！");
                         }
+                        else
+                        {
+                            MessageHelper.MsgError("添加失败！");
+                            return;
+                        }
                     }
                     else if (((Button) sender).Text == "修改")
                     {
@@ -200,8 +205,8 @@ namespace RFIDApplication.Common.Helper.Controller.UI
                             MessageHelper.MsgInfo("修改成功！");
                         }
                     }
-                    // The dialog reports OK and closes after either branch, unless an exception
-                    // was thrown.
+                    // The dialog reports OK and closes after either branch, unless the add failed
+                    // or an exception was thrown.
                     base.DialogResult = DialogResult.OK;
                     base.Close();
                 }
@@ -226,10 +231,10 @@ namespace RFIDApplication.Common.Helper.Controller.UI
             {
                 string ioName = this.txtIOSelect.Text.Trim();
                 // The selected port name is the text before the first ';' of the PortSelect
-                // result.
-                ioName = ioName.Substring(0, ioName.IndexOf(';'));
-                // The same substring check rejects a port that already appears in the list.
-                if (this.txtParams.Text.Trim().Contains(ioName))
+                // result; a name typed without ';' is taken whole.
+                ioName = ioName.Split(';')[0];
+                // A port that already appears in the list as "-port;" is rejected.
+                if (this.txtParams.Text.Contains("-" + ioName + ";"))
                 {
                     MessageHelper.Warning("端口" + ioName + ":该端口已经被分配");
                 }
@@ -274,6 +279,7 @@ namespace RFIDApplication.Common.Helper.Controller.UI
                 {
                     this.txtIOSelect.Text = IOPort.SelectedIOName;
                 }
+                IOPort.Dispose();
             }
         }
 
@@ -299,6 +305,7 @@ namespace RFIDApplication.Common.Helper.Controller.UI
                 {
                     this.txtIOSelectX.Text = IOPort.SelectedIOName;
                 }
+                IOPort.Dispose();
             }
         }
 

@@ -281,11 +281,13 @@ namespace RFIDApplication.Common.Helper.ScannerManager.UI
 			{
 				FrmAddSerialScannerManager frm=new FrmAddSerialScannerManager(ScannerTypeNames);
 				frm.ShowDialog();
+				frm.Dispose();
 			}
 			else
 			{
 				FrmAddSerialScannerManager frm=new FrmAddSerialScannerManager();
 				frm.ShowDialog();
+				frm.Dispose();
 			}
 			// The list reloads after the dialog closes, whether or not anything was saved.
 			this.Init();
@@ -320,11 +322,13 @@ namespace RFIDApplication.Common.Helper.ScannerManager.UI
 			{
 				FrmAddSerialScannerManager frm=new FrmAddSerialScannerManager(listviewPassage.SelectedItems[0].SubItems[1].Text,ScannerTypeNames);
 				frm.ShowDialog();
+				frm.Dispose();
 			}
 			else
 			{
 				FrmAddSerialScannerManager frm=new FrmAddSerialScannerManager(listviewPassage.SelectedItems[0].SubItems[1].Text);
 				frm.ShowDialog();
+				frm.Dispose();
 			}
 			this.Init();
 			log.Info("修改串口扫描器");
