@@ -1,4 +1,6 @@
 using System;
+using System.Data;
+using System.Text.RegularExpressions;
 using RFIDApplication.Common.Helper.Controller.Helper;
 using RFIDApplication.Common.Helper.Controller.Entity;
 using System.Data.SqlClient;
@@ -29,23 +31,35 @@ namespace RFIDApplication.Common.Helper.Controller.Bussiness
             string strSql = null;
             if (!string.IsNullOrEmpty(modbusCode))
             {
-                strSql = "select 1 from MODBUS_REGISTER where CODE<>@CODE and (PROPERTY=@IP or PROPERTY like @IPPORT)";
+                strSql = "select PROPERTY from MODBUS_REGISTER where CODE<>'" + EscapeSql(modbusCode) + "' and " + "PROPERTY like '%" + EscapeSql(ip) + "%'";
             }
             else
             {
-                strSql = "select 1 from MODBUS_REGISTER where PROPERTY=@IP or PROPERTY like @IPPORT";
+                strSql = "select PROPERTY from MODBUS_REGISTER where PROPERTY like '%" + EscapeSql(ip) + "%'";
             }
             try
             {
-                // The address matches whole, alone or followed by ":port".
-                SqlParameter[] paras = new SqlParameter[] { new SqlParameter("@CODE", modbusCode ?? ""), new SqlParameter("@IP", ip ?? ""), new SqlParameter("@IPPORT", ip + ":%") };
-                return UICommon.ExecuteDataSet(strSql, "Table1", paras).Tables[0].Rows.Count != 0;
+                // LIKE also finds an address inside a longer one (10.0.0.1 in 10.0.0.12), so only
+                // a match with no digit on either side counts.
+                foreach (DataRow row in UICommon.ExecuteDataSet(strSql, "Table1").Tables[0].Rows)
+                {
+                    if (Regex.IsMatch(row[0].ToString(), "(?<![0-9])" + Regex.Escape(ip) + "(?![0-9])"))
+                    {
+                        return true;
+                    }
+                }
+                return false;
             }
             catch (Exception ex)
             {
                 throw ex;
             }
             
+        }
+
+        private static string EscapeSql(string value)
+        {
+            return value == null ? null : value.Replace("'", "''");
         }
     }
 }
