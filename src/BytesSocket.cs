@@ -75,6 +75,7 @@ namespace RFIDApplication.Common.Helper
             catch (System.Exception)
             {
                 timer.Enabled = false;
+                socket.Close();
                 return false;
             }
             return true;
@@ -109,13 +110,15 @@ namespace RFIDApplication.Common.Helper
             {
                 System.IO.Directory.CreateDirectory(".\\RecvFile");
             }
-            FileStream fs = new FileStream(strFileName, FileMode.OpenOrCreate);
+            FileStream fs = new FileStream(strFileName, FileMode.Create);
 
             //连接服务器
             if (!ConnectSocket(server, port))
             {
                 //连接服务器失败
                 MessageHelper.MsgInfo("与工业管理机连接失败！请检查参数设置并保证与工业管理机连接成功！");
+                fs.Close();
+                File.Delete(strFileName);
                 return "";
             }
 
@@ -145,9 +148,10 @@ namespace RFIDApplication.Common.Helper
                 }
                 finally
                 {
-                    // The file is closed before being reopened for reading, even after a receive
-                    // error. Whatever was received up to that point is then returned.
+                    // The file and the socket are closed before the file is reopened for reading, even
+                    // after a receive error. Whatever was received up to that point is then returned.
                     fs.Close();
+                    socket.Close();
                 }
 
                 // 从文件中读取数据
@@ -187,14 +191,12 @@ namespace RFIDApplication.Common.Helper
             if (!socket.Connected)
             {
                 socket.Close();
+                // The timer is only stopped, not disposed, so this instance's later connects can
+                // start it again.
                 timer.Enabled = false;
-                // After Close the timer is disposed, so this instance's later connects rely only
-                // on the socket timeouts.
-                timer.Close();
                 return;
             }
             timer.Enabled = false;
-            timer.Close();
         }
     }
 }

@@ -94,6 +94,7 @@ namespace RFIDApplication.Common.Helper
                             MessageHelper.MsgError("删除表数据出错!牌号规格表！");
                             // On a failed delete the brand table is left as it was and no rows are
                             // inserted.
+                            InsBrandCmd.Connection.Close();
                             return;
                         }
                         InsBrandCmd.CommandType = CommandType.StoredProcedure;
@@ -134,10 +135,6 @@ namespace RFIDApplication.Common.Helper
                             try
                             {
                                 InsBrandCmd.ExecuteNonQuery();
-                                // The connection is closed only after the last line has been
-                                // written successfully.
-                                if (i == all.Count - 1)
-                                    InsBrandCmd.Connection.Close();
                                 if (_logger != null)
                                     _logger.Info("InsertBaseCode —— 将得到的品牌规格数据（" + strBrand + "）写入数据库成功！");
 
@@ -150,6 +147,9 @@ namespace RFIDApplication.Common.Helper
                                 MessageHelper.MsgError(erra.Message);
                             }
                         }
+                        // Closed after the loop, so also when the last line is skipped or fails
+                        // or there are no lines.
+                        InsBrandCmd.Connection.Close();
                         break;
                     case 3://添加组织机构
                         if (_logger != null)
@@ -168,6 +168,7 @@ namespace RFIDApplication.Common.Helper
                             // On a failed delete the organisation table keeps its old rows and
                             // nothing is inserted.
                             MessageHelper.MsgError("删除表数据出错!组织机构表！");
+                            InsBrandCmd.Connection.Close();
                             return;
                         }
                         InsBrandCmd.CommandType = CommandType.StoredProcedure;
@@ -188,8 +189,6 @@ namespace RFIDApplication.Common.Helper
                             try
                             {
                                 InsBrandCmd.ExecuteNonQuery();
-                                if (i == all.Count - 1)
-                                    InsBrandCmd.Connection.Close();
                                 if (_logger != null)
                                     _logger.Info("InsertBaseCode —— 将得到的组织机构数据（" + strOrg + "）写入数据库成功！");
 
@@ -202,6 +201,7 @@ namespace RFIDApplication.Common.Helper
                                 MessageHelper.MsgError(errb.Message);
                             }
                         }
+                        InsBrandCmd.Connection.Close();
                         break;
                     case 4://添加国家地区
                         if (_logger != null)
@@ -217,10 +217,11 @@ namespace RFIDApplication.Common.Helper
                         }
                         catch (Exception)
                         {
-                            // Unlike the brand and organisation cases, a failed delete here does
-                            // not return. The inserts still run on top of whatever rows remain in
-                            // the table.
+                            // As in the brand and organisation cases, a failed delete leaves the
+                            // country table as it was and nothing is inserted.
                             MessageHelper.MsgError("删除表数据出错!国家地区表！");
+                            InsBrandCmd.Connection.Close();
+                            return;
                         }
                         InsBrandCmd.CommandType = CommandType.StoredProcedure;
                         InsBrandCmd.CommandText = "CL_COUNTRY_CODE_PRO";
@@ -240,8 +241,6 @@ namespace RFIDApplication.Common.Helper
                             try
                             {
                                 InsBrandCmd.ExecuteNonQuery();
-                                if (i == all.Count - 1)
-                                    InsBrandCmd.Connection.Close();
                                 if (_logger != null)
                                     _logger.Info("InsertBaseCode —— 将得到的国家地区数据（" + strCountry + "）写入数据库成功！");
 
@@ -254,6 +253,7 @@ namespace RFIDApplication.Common.Helper
                                 MessageHelper.MsgError(errb.Message);
                             }
                         }
+                        InsBrandCmd.Connection.Close();
                         break;
                 }
             }
@@ -531,8 +531,14 @@ namespace RFIDApplication.Common.Helper
                 cmdBrand.Parameters.AddWithValue("@CB_NAME", "%" + strName + "%");
             SqlDataAdapter sadBrand = new SqlDataAdapter(cmdBrand);
             Conn.Open();
-            sadBrand.Fill(dsdata);
-            Conn.Close();
+            try
+            {
+                sadBrand.Fill(dsdata);
+            }
+            finally
+            {
+                Conn.Close();
+            }
             return dsdata;
 
         }
@@ -564,8 +570,14 @@ namespace RFIDApplication.Common.Helper
                 cmdOrg.Parameters.AddWithValue("@OC_NAME", "%" + strName + "%");
             SqlDataAdapter sadOrg = new SqlDataAdapter(cmdOrg);
             Conn.Open();
-            sadOrg.Fill(dsdata);
-            Conn.Close();
+            try
+            {
+                sadOrg.Fill(dsdata);
+            }
+            finally
+            {
+                Conn.Close();
+            }
             return dsdata;
 
         }
@@ -596,8 +608,14 @@ namespace RFIDApplication.Common.Helper
                 cmdCountry.Parameters.AddWithValue("@CC_NAME", "%" + strName + "%");
             SqlDataAdapter sadCountry = new SqlDataAdapter(cmdCountry);
             Conn.Open();
-            sadCountry.Fill(dsdata);
-            Conn.Close();
+            try
+            {
+                sadCountry.Fill(dsdata);
+            }
+            finally
+            {
+                Conn.Close();
+            }
             return dsdata;
 
         }

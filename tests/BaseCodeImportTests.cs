@@ -78,6 +78,38 @@ namespace RFIDApplication.Common.Helper.Tests
 		}
 
 		[Fact]
+		public void IndustryImportClosesItsConnectionWhenTheLastLineIsSkippedOrThereAreNoLines()
+		{
+			string brands = "1;0101;中华;1;50\r\n2;0102;玉溪;1;x\r\n";
+			for (int type = 2; type <= 4; type++)
+			{
+				DBOperate op = new DBOperate(Db.ConnString);
+				op.InsertBaseCode(type == 2 ? brands + "~" + CRC32.GetCRC32(brands).ToString("X8") : "x~" + CRC32.GetCRC32("x").ToString("X8"), type, "690");
+				Assert.Equal(type == 2 ? 1 : 0, op.DataQuery("", "", type - 1).Tables[0].Rows.Count);
+			}
+		}
+
+		[Fact]
+		public void UsbDriveFileThatCannotBeCopiedChangesNothing()
+		{
+			string file = Path.Combine(NewDrive(), "20261214101600.cte");
+			File.WriteAllText(file, "S4;156;中国\r\n~" + CRC32.GetCRC32("S4;156;中国").ToString("X8") + "\r\n", Encoding.Default);
+			Db.Exec("insert into CL_COUNTRY_CODE (CC_CODE) values ('KEEP19')");
+			string copy = Path.GetFullPath("C:\\ICSS\\20261214101600.cte");
+			Directory.CreateDirectory(copy); // a folder takes the temporary copy's place, so it cannot be read
+			try
+			{
+				Assert.False(new UpdateBCOperate().UpdateDataFromDevice(2, Db.ConnString, "690"));
+				Assert.Equal("KEEP19", Db.Scalar("select CC_CODE from CL_COUNTRY_CODE where CC_CODE = 'KEEP19'"));
+				Assert.True(File.Exists(file));
+			}
+			finally
+			{
+				Directory.Delete(copy, true);
+			}
+		}
+
+		[Fact]
 		public void DataQueryFiltersByCodeAndNameParts()
 		{
 			Db.Exec("insert into CL_CIG_BRAND (CB_CODE, CB_NAME) values ('DQ14A1', '查询甲'); insert into CL_CIG_BRAND (CB_CODE, CB_NAME) values ('DQ14A2', '查询乙');"

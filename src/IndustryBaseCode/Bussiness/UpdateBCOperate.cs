@@ -76,6 +76,8 @@ namespace RFIDApplication.Common.Helper.IndustryBaseCode.Bussiness
             bool isCanUpdate=false;//用于判断在u盘中是否有能够更新的文件，如果没有将不进行任何更新动作
             // Subscribing before InitUserKey lets UInsertOrOutEvent record UDisk_id from the
             // insert events raised during initialisation; OpenAUDisk depends on that id being set.
+            // An earlier call's subscription is removed first, so the handler is subscribed once.
+            uDiskCollection.UDiskDevEvent -= new Dorvilix.Commerce.UDiskModel.UserKeyDevEvent(UInsertOrOutEvent);
             uDiskCollection.UDiskDevEvent += new Dorvilix.Commerce.UDiskModel.UserKeyDevEvent(UInsertOrOutEvent);
             uDiskCollection.InitUserKey();
             bool isOpen=uDiskCollection.OpenAUDisk(UDisk_id);
@@ -92,9 +94,9 @@ namespace RFIDApplication.Common.Helper.IndustryBaseCode.Bussiness
                 {
                     
                     string fileName = uDiskCollection.GetFileNameAt(local_Drive, i);
-                    // Contains, not EndsWith, so the extension may appear anywhere in the name;
-                    // the substring below still assumes it is the suffix.
-                    if (extStr != "" && fileName.Contains(extStr))
+                    // Only a name ending in the extension is taken, since the substring below strips
+                    // it as the suffix.
+                    if (extStr != "" && fileName.EndsWith(extStr))
                     {
                         // Rejects names carrying directory parts or "." / "..", since the name is
                         // joined onto the temporary folder path for copying, reading and deleting.
@@ -106,28 +108,31 @@ namespace RFIDApplication.Common.Helper.IndustryBaseCode.Bussiness
                         // Strips the extension to leave the timestamp part, e.g.
                         // "20230115083000.cbe" gives "20230115083000".
                         string filenamestr = fileName.Substring(0, fileName.Length - extStr.Length);
-                        // ChangeFileNameToDate throws if the remaining name is shorter than 14
-                        // characters; nothing here catches that.
-                        string strOptime = ChangeFileNameToDate(filenamestr);
                         try
                         {
-                            // A name that fails to parse is only logged at Debug level; the file
-                            // is still imported.
+                            // ChangeFileNameToDate throws if the remaining name is shorter than 14
+                            // characters. Such a name, or one that fails to parse, is logged at
+                            // Debug level and the file is skipped.
+                            string strOptime = ChangeFileNameToDate(filenamestr);
                             DateTime optime = DateTime.Parse(strOptime);
                         }
                         catch
                         {
                             U_logger.Debug("更新文件不是日期格式！不能更新！");
+                            continue;
                         }
                         isCanUpdate = true;//U盘上有可更新的数据文件
                         // The returned folder is the same whether or not the copy succeeded, so
-                        // GetData may then read a missing file and return an empty string.
+                        // GetData may then read a missing file and return an empty string; data
+                        // that fails the CRC32 check leaves the table and the drive as they are.
                         string whereFolder = writeFileToFolder(fileName);
                         //(1)更新国标品牌领域表
                         if (flag == 0)
                         {
                             DBOperate dbOp = new DBOperate(DBConnection);
                             string strData = GetData(fileName, whereFolder);
+                            if (!CRC32.CheckResult(strData))
+                                continue;
                             // Old rows for this category are deleted before the new ones are
                             // inserted, so a failed insert leaves the category empty.
                             dbOp.DeleteDBBaseCode(flag,DBConnection);//删除映射表数据中相关的国标品牌领域的数据
@@ -139,6 +144,8 @@ namespace RFIDApplication.Common.Helper.IndustryBaseCode.Bussiness
                         {
                             DBOperate dbOp = new DBOperate(DBConnection);
                             string strData = GetData(fileName, whereFolder);
+                            if (!CRC32.CheckResult(strData))
+                                continue;
                             dbOp.DeleteDBBaseCode(flag, DBConnection);
                             //(2)更新国标企业表
                             dbOp.InsertBaseCode(strData, 3, brand, "S3");
@@ -148,6 +155,8 @@ namespace RFIDApplication.Common.Helper.IndustryBaseCode.Bussiness
                         {
                             DBOperate dbOp = new DBOperate(DBConnection);
                             string strData = GetData(fileName, whereFolder);
+                            if (!CRC32.CheckResult(strData))
+                                continue;
                             dbOp.DeleteDBBaseCode(flag, DBConnection);
                             //（3）国标原产国
                             dbOp.InsertBaseCode(strData, 4, brand, "S4");
