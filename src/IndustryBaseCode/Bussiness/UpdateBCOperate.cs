@@ -203,12 +203,12 @@ namespace RFIDApplication.Common.Helper.IndustryBaseCode.Bussiness
             // Expects at least 14 digits yyyyMMddHHmmss; e.g. "20230115083000" becomes "2023-01-15
             // 08:30:00". Shorter input throws ArgumentOutOfRangeException.
             string year = strDate.Substring(0, 4);
-            string mouth = strDate.Substring(4, 2);
+            string month = strDate.Substring(4, 2);
             string day = strDate.Substring(6, 2);
             string hour = strDate.Substring(8, 2);
             string minute = strDate.Substring(10, 2);
             string second = strDate.Substring(12, 2);
-            string strDateTime = year + "-" + mouth + "-" + day +" "+ hour + ":" + minute + ":" + second;
+            string strDateTime = year + "-" + month + "-" + day +" "+ hour + ":" + minute + ":" + second;
             return strDateTime;
         }
         //从U盘中检测到插入
