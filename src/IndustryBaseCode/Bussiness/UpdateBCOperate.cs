@@ -271,18 +271,18 @@ namespace RFIDApplication.Common.Helper.IndustryBaseCode.Bussiness
                 System.IO.Directory.CreateDirectory(whereFolder);
             }
 
-            bool flage=false;
+            bool isCopied=false;
             try
             {
                 // Copies to the fixed folder under the same name, overwriting behaviour being up
                 // to ReadFromUDisk.
-                flage=uDiskCollection.ReadFromUDisk(UDisk_id, fileName, whereFolder + "\\" + fileName);
+                isCopied=uDiskCollection.ReadFromUDisk(UDisk_id, fileName, whereFolder + "\\" + fileName);
             }
             catch (Exception ex)
             {
                 U_logger.Error(" 将Ｕ盘中的更新拷贝到临时文件夹失败！！！",ex.ToString());
             }
-            if (flage)
+            if (isCopied)
             {
                 U_logger.Debug("已经将Ｕ盘中的更新文件拷贝到临时文件夹："+whereFolder+"下");
             }
