@@ -54,22 +54,21 @@ namespace RFIDApplication.Common.Helper
             {
                 command.Parameters.Add(parameter);
             }
-            SqlParameter parameter2 = command.Parameters.Add("@return_value", SqlDbType.Int, 4);
-            parameter2.Direction = ParameterDirection.ReturnValue;
+            SqlParameter returnValue = command.Parameters.Add("@return_value", SqlDbType.Int, 4);
+            returnValue.Direction = ParameterDirection.ReturnValue;
             try
             {
                 connection.Open();
                 command.ExecuteNonQuery();
-                int num = (int) parameter2.Value;
-                return num;
+                return (int) returnValue.Value;
             }
             catch (SqlException exception)
             {
                 throw exception;
             }
-            catch (Exception exception2)
+            catch (Exception exception)
             {
-                throw exception2;
+                throw exception;
             }
             finally
             {
