@@ -26,8 +26,8 @@ namespace RFIDApplication.Common.Helper.Property
 		{
 			// The install path is checked first. If the file is missing there, it is copied from
 			// the application folder, and the install path is returned either way.
-			string s= InstallPath+ "\\"+  configFileName;
-			if (!File.Exists(s))
+			string configPath= InstallPath+ "\\"+  configFileName;
+			if (!File.Exists(configPath))
 			{
 				if (!File.Exists(Application.StartupPath + "\\" + configFileName))
 				{
@@ -35,7 +35,7 @@ namespace RFIDApplication.Common.Helper.Property
 				}
 				File.Copy(Application.StartupPath + "\\" + configFileName,InstallPath+ "\\" + configFileName);
 			}
-			return s;
+			return configPath;
 		}
 
 		/// <summary>
@@ -206,9 +206,9 @@ namespace RFIDApplication.Common.Helper.Property
 							return false;
 						}
 					}
-					XmlElement xe1 = xmlDoc.CreateElement(keyLevelTwo);			
-					xe1.InnerText = defaultValue;
-					xe.AppendChild(xe1);
+					XmlElement xeLevelTwo = xmlDoc.CreateElement(keyLevelTwo);			
+					xeLevelTwo.InnerText = defaultValue;
+					xe.AppendChild(xeLevelTwo);
 					// If the first-level node already existed, AppendChild moves it to the end of
 					// the root's children.
 					xn.AppendChild(xe);
