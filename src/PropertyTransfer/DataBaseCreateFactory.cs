@@ -37,13 +37,11 @@ namespace RFIDApplication.Common.Helper.PropertyTransfer
 			// null, so callers must check the result.
 			if(DBType=="ORACLE9i")
 			{
-				ORACLEBase oracleDAO = new ORACLEBase();
-				return oracleDAO;
+				return new ORACLEBase();
 			}
 			else if(DBType=="SQLSERVER")
 			{
-				SqlServerBase sqlServerDAO = new SqlServerBase();
-				return sqlServerDAO;
+				return new SqlServerBase();
 			}
 			return null;
 		}
@@ -59,18 +57,15 @@ namespace RFIDApplication.Common.Helper.PropertyTransfer
 			// returns null.
 			if(strDBType=="ORACLE9i")
 			{
-				ORACLEBase oracleDAO = new ORACLEBase();
-				return oracleDAO;
+				return new ORACLEBase();
 			}
 			else if(strDBType=="SQLSERVER")
 			{
-				SqlServerBase sqlServerDAO = new SqlServerBase();
-				return sqlServerDAO;
+				return new SqlServerBase();
 			}
 			else if (strDBType == "DB2")
 			{
-				DB2Base sqlDB2 = new DB2Base();
-				return sqlDB2;
+				return new DB2Base();
 			}
 			return null;
 		}
