@@ -110,16 +110,16 @@ namespace RFIDApplication.Common.Helper.PropertyTransfer
         private void btnTest_Click(object sender, EventArgs e)
         {
             ORACLEBase ot = new ORACLEBase();
-            string str = "";
+            string connString = "";
             try
             {
                 // Inputs are trimmed the same way as on save, so a successful test matches what
-                // gets stored. GetConnString fills str through ref.
-                ot.GetConnString(txtDataSource.Text.Trim(), txtUID.Text.Trim(), txtPwd.Text.Trim(), ref str);
+                // gets stored. GetConnString fills connString through ref.
+                ot.GetConnString(txtDataSource.Text.Trim(), txtUID.Text.Trim(), txtPwd.Text.Trim(), ref connString);
                 bool is_success = false;
                 // Failure arrives either as is_success left false or as an exception, which the
                 // catch below turns into an error message.
-                ot.TestConnection(str, ref is_success);
+                ot.TestConnection(connString, ref is_success);
                 if (is_success)
                 {
                     MessageHelper.MsgInfo("测试成功！");
