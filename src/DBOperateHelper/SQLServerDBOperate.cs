@@ -36,12 +36,12 @@ namespace RFIDApplication.Common.Helper.DBOperateHelper
             // Any failure to open, including a malformed connection string, is reported as false
             // rather than thrown.
             bool result = false;         
-            SqlConnection orcl_conn = new SqlConnection(strConnectionString);
+            SqlConnection conn = new SqlConnection(strConnectionString);
             try
             {
-                orcl_conn.Open();
+                conn.Open();
 
-                if (orcl_conn.State == ConnectionState.Open)
+                if (conn.State == ConnectionState.Open)
                     result = true;
                 else
                     result = false;
@@ -54,9 +54,9 @@ namespace RFIDApplication.Common.Helper.DBOperateHelper
             {
                 // The connection is closed only when it reached the Open state; a failed Open
                 // leaves nothing to close.
-                if (orcl_conn.State == ConnectionState.Open)
+                if (conn.State == ConnectionState.Open)
                 {
-                    orcl_conn.Close();
+                    conn.Close();
                 }
             }
 
@@ -70,11 +70,11 @@ namespace RFIDApplication.Common.Helper.DBOperateHelper
         /// <returns></returns>   
         public int ExecuteNonQuery(string strConnectionString, string strSQL)
         {
-            SqlConnection orcl_conn = new SqlConnection(strConnectionString);
-            SqlCommand command = new SqlCommand(strSQL, orcl_conn);
+            SqlConnection conn = new SqlConnection(strConnectionString);
+            SqlCommand command = new SqlCommand(strSQL, conn);
             try
             {
-                orcl_conn.Open();
+                conn.Open();
                 return command.ExecuteNonQuery();
 
             }
@@ -84,9 +84,9 @@ namespace RFIDApplication.Common.Helper.DBOperateHelper
             }
             finally
             {
-                if (orcl_conn.State == ConnectionState.Open)
+                if (conn.State == ConnectionState.Open)
                 {
-                    orcl_conn.Close();
+                    conn.Close();
                 }
             }            
         }
@@ -100,14 +100,14 @@ namespace RFIDApplication.Common.Helper.DBOperateHelper
         public DataSet ExecuteQuery(string strConnectionString, string strSQL)
         {
             DataSet ds = new DataSet();
-            SqlConnection orcl_conn = new SqlConnection(strConnectionString);
-            SqlCommand command = new SqlCommand(strSQL, orcl_conn);            
+            SqlConnection conn = new SqlConnection(strConnectionString);
+            SqlCommand command = new SqlCommand(strSQL, conn);            
             try
             {
-                orcl_conn.Open();
+                conn.Open();
                 // The adapter is built from the SQL text on the already opened connection; the
                 // command created above is not used to fill.
-                SqlDataAdapter da = new SqlDataAdapter(strSQL, orcl_conn);
+                SqlDataAdapter da = new SqlDataAdapter(strSQL, conn);
                 da.Fill(ds);
 
             }
@@ -117,9 +117,9 @@ namespace RFIDApplication.Common.Helper.DBOperateHelper
             }
             finally
             {
-                if (orcl_conn.State == ConnectionState.Open)
+                if (conn.State == ConnectionState.Open)
                 {
-                    orcl_conn.Close();
+                    conn.Close();
                 }
             }
             return ds;
