@@ -234,7 +234,7 @@ namespace RFIDApplication.Common.Helper.DBOperateHelper
             command.CommandText = strSQL;
             try
             {
-                result = (int)command.ExecuteNonQuery();
+                result = command.ExecuteNonQuery();
             }
             catch (Exception ex)
             {
