@@ -15,14 +15,12 @@ namespace RFIDApplication.Common.Helper.DBOperateHelper
             // Type 1 selects Oracle.
             if (iDBType == 1)
             {
-                ORACLEDBOperate interfaceObj = new ORACLEDBOperate();
-                return interfaceObj;
+                return new ORACLEDBOperate();
             }
             else
             {
                 // Every value other than 1, including 0 and unknown codes, selects SQL Server.
-                SQLServerDBOperate interfaceObj = new SQLServerDBOperate();
-                return interfaceObj;
+                return new SQLServerDBOperate();
             }
         }
     }
