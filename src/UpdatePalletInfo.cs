@@ -931,7 +931,7 @@ namespace RFIDApplication.Common.Helper
         /// <returns></returns>
         public PalletInfo GetPalletInfoByBarcode(string strConnectString, string strBarcode, ref string strErrString)
         {
-            PalletInfo _tcao = new PalletInfo();
+            PalletInfo palletInfo = new PalletInfo();
             try
             {
                 // The barcode is matched as a substring anywhere in PI_BARCODES, so a match can
@@ -948,7 +948,7 @@ namespace RFIDApplication.Common.Helper
                 }
                 else if (ds.Tables[0].Rows.Count == 1)
                 {
-                    _tcao.PalletID = ds.Tables[0].Rows[0][0].ToString();
+                    palletInfo.PalletID = ds.Tables[0].Rows[0][0].ToString();
                     string strtemp = ds.Tables[0].Rows[0][1].ToString();
                     // Barcodes are read back as fixed 32-character blocks, so a 96-character
                     // PI_BARCODES yields 3 barcodes; any trailing remainder shorter than 32 is
@@ -962,7 +962,7 @@ namespace RFIDApplication.Common.Helper
                         strSInfo[j] = strtemp.Substring(j * 32, 32);
                     }
 
-                    _tcao.SPalletInfo = strSInfo;
+                    palletInfo.SPalletInfo = strSInfo;
                 }
                 else if (ds.Tables[0].Rows.Count > 1)
                 {
@@ -979,7 +979,7 @@ namespace RFIDApplication.Common.Helper
                 strErrString = ex.Message;
             }
 
-            return _tcao;
+            return palletInfo;
         }
 
         #endregion
