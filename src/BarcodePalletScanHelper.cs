@@ -169,7 +169,7 @@ namespace RFIDApplication.Common.Helper
         {
             string sql = "";
             DataSet ds = new DataSet();
-            // The helper is created before the connection string check. The check at 158 still
+            // The helper is created before the connection string check. The check below still
             // runs before any database call.
             IDBOperate iOperate = DataBaseCreateFactory.GetInstance(iDBType);
 
@@ -258,7 +258,7 @@ namespace RFIDApplication.Common.Helper
                         sql = sql + "where PI_PALLET_ID='" + EscapeSql(model.PalletID) + "'";
 
                         // The return value is the number of rows updated. That is normally 1, and
-                        // 0 if the row was removed after the select at 161.
+                        // 0 if the row was removed after the select above.
                         int iRe = iOperate.ExecuteNonQuery(orConn, sql, ot);
 
                         ot.Commit();
@@ -383,7 +383,7 @@ namespace RFIDApplication.Common.Helper
             if (ds.Tables[0].Rows.Count == 0)
             {
                 // This overload also stores the organisation code and the input code on insert.
-                // The history copy at 379 carries both columns along, but the update does not
+                // The history copy below carries both columns along, but the update does not
                 // change them on an existing pallet.
                 sql = "insert into PI_PALLET_INFO(PI_PALLET_ID,PI_BARCODE_NUM,PI_BARCODES,PI_CREATE_DATE,PI_BARCODE1D,PI_ORG_CODE,PI_INPUT_CODE)";
                 sql = sql + "values('" + EscapeSql(model.PalletID.ToString()) + "',";
@@ -416,7 +416,7 @@ namespace RFIDApplication.Common.Helper
                     OracleConnection orConn = new OracleConnection(ConnectionString);
                     try
                     {
-                        // A single space is stored for an empty list, for the reason given at 206.
+                        // A single space is stored for an empty list, for the reason given in the other overload.
                         if (String.IsNullOrEmpty(pids))
                         {
                             pids = " ";
@@ -427,7 +427,7 @@ namespace RFIDApplication.Common.Helper
 
                         //保存历史
                         sql = "insert into PI_PALLET_INFO_HIS(PIH_PALLET_ID,PIH_BARCODE_NUM,PIH_BARCODES,PIH_CREATE_DATE,PIH_CREATE_HISTORY_DATE,PIH_HISTORY_TYPE,PIH_CREATE_PC_IP,PIH_CREATE_USER,PIH_MEMO,PIH_ORG_CODE,PIH_INPUT_CODE) ";
-                        // This history copy must run before the update at 389 so that it holds the
+                        // This history copy must run before the update below so that it holds the
                         // old values, including PI_ORG_CODE and PI_INPUT_CODE.
                         sql = sql + "select PI_PALLET_ID,PI_BARCODE_NUM,PI_BARCODES,PI_CREATE_DATE,TO_DATE('" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "','yyyy-mm-dd HH24:MI:SS'),1,PI_CREATE_PC_IP,PI_CREATE_USER,PI_MEMO,PI_ORG_CODE,PI_INPUT_CODE from PI_PALLET_INFO ";
                         sql = sql + "where PI_PALLET_ID='" + EscapeSql(model.PalletID) + "'";
