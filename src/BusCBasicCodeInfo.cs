@@ -207,32 +207,32 @@ namespace RFIDApplication.Common.Helper
             try
             {
                 string[] strTime = { "", "", "","" };
-                string strCmd = "Select UT_UPD_TIME from CL_INFO_UPDATE_TIME Where UT_CODE = 'ORG_CODE'";
-                string strCmdTwo = "Select UT_UPD_TIME from CL_INFO_UPDATE_TIME Where UT_CODE = 'CIG_BRAND'";
-                string strCmdThree = "Select UT_UPD_TIME from CL_INFO_UPDATE_TIME Where UT_CODE = 'COUNTRY_CODE'";
-                string strCmdFour = "Select UT_UPD_TIME from CL_INFO_UPDATE_TIME Where UT_CODE = 'BASE_INFO'";
-                SqlDataReader dr = SqlHelper.ExecuteReader(DataAccessManager.SysConnectionString, CommandType.Text, strCmdFour);
+                string strCmdOrg = "Select UT_UPD_TIME from CL_INFO_UPDATE_TIME Where UT_CODE = 'ORG_CODE'";
+                string strCmdCigBrand = "Select UT_UPD_TIME from CL_INFO_UPDATE_TIME Where UT_CODE = 'CIG_BRAND'";
+                string strCmdCountry = "Select UT_UPD_TIME from CL_INFO_UPDATE_TIME Where UT_CODE = 'COUNTRY_CODE'";
+                string strCmdBaseInfo = "Select UT_UPD_TIME from CL_INFO_UPDATE_TIME Where UT_CODE = 'BASE_INFO'";
+                SqlDataReader dr = SqlHelper.ExecuteReader(DataAccessManager.SysConnectionString, CommandType.Text, strCmdBaseInfo);
                 if (dr.HasRows)
                 {
                     dr.Read();
                     strTime[0] = dr["UT_UPD_TIME"].ToString();
                 }
                 dr.Close();
-                dr = SqlHelper.ExecuteReader(DataAccessManager.SysConnectionString, CommandType.Text, strCmd);
+                dr = SqlHelper.ExecuteReader(DataAccessManager.SysConnectionString, CommandType.Text, strCmdOrg);
                 if (dr.HasRows)
                 {
                     dr.Read();
                     strTime[1] = dr["UT_UPD_TIME"].ToString();
                 }
                 dr.Close();
-                dr = SqlHelper.ExecuteReader(DataAccessManager.SysConnectionString, CommandType.Text, strCmdThree);
+                dr = SqlHelper.ExecuteReader(DataAccessManager.SysConnectionString, CommandType.Text, strCmdCountry);
                 if (dr.HasRows)
                 {
                     dr.Read();
                     strTime[2] = dr["UT_UPD_TIME"].ToString();
                 }
                 dr.Close();
-                dr = SqlHelper.ExecuteReader(DataAccessManager.SysConnectionString, CommandType.Text, strCmdTwo);
+                dr = SqlHelper.ExecuteReader(DataAccessManager.SysConnectionString, CommandType.Text, strCmdCigBrand);
                 if (dr.HasRows)
                 {
                     dr.Read();
