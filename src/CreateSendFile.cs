@@ -27,8 +27,8 @@ namespace RFIDApplication.Common.Helper
 			// Next uses an exclusive upper bound, so the four characters fall in A to Y.
 			Random mRandom = new Random();
 			string mUUID = "";
-			int integerOne;
-			for(integerOne = 0;integerOne<4;integerOne++)
+			int i;
+			for(i = 0;i<4;i++)
 			{
                 mUUID += ((char)mRandom.Next(65, 90)).ToString();
 			}
@@ -83,8 +83,8 @@ namespace RFIDApplication.Common.Helper
 		{
 			try
 			{
-				string[] stringS = new string[3];
-				stringS[0] = stringS[1] = stringS[2] = "";
+				string[] lines = new string[3];
+				lines[0] = lines[1] = lines[2] = "";
 				string theDate = "";
 				// number is treated as a sum of flags: 4 for ORG_CODE from row 2, 2 for
 				// COUNTRY_CODE from row 1, 1 for CIG_BRAND from row 0. For example, 5 writes
@@ -94,12 +94,12 @@ namespace RFIDApplication.Common.Helper
 					theDate = lv.Items[2].SubItems[1].Text;
 					if(!theDate.Equals(""))
 					{
-						stringS[1] ="[ORG_CODE]"+ Convert.ToDateTime(theDate).ToString("yyyy-MM-dd HH:mm:ss")+"\n";
+						lines[1] ="[ORG_CODE]"+ Convert.ToDateTime(theDate).ToString("yyyy-MM-dd HH:mm:ss")+"\n";
 					}
 					else
 					{
 						// An empty date cell falls back to 1900-01-01 00:00:00.
-						stringS[1] ="[ORG_CODE]"+"1900-01-01 00:00:00"+"\n";
+						lines[1] ="[ORG_CODE]"+"1900-01-01 00:00:00"+"\n";
 					}
 					number -=4;
 				}
@@ -108,11 +108,11 @@ namespace RFIDApplication.Common.Helper
 					theDate = lv.Items[1].SubItems[1].Text;
 					if(!theDate.Equals(""))
 					{
-						stringS[2] ="[COUNTRY_CODE]"+ Convert.ToDateTime(theDate).ToString("yyyy-MM-dd HH:mm:ss")+"\n";
+						lines[2] ="[COUNTRY_CODE]"+ Convert.ToDateTime(theDate).ToString("yyyy-MM-dd HH:mm:ss")+"\n";
 					}
 					else
 					{
-						stringS[2] ="[COUNTRY_CODE]"+"1900-01-01 00:00:00"+"\n";
+						lines[2] ="[COUNTRY_CODE]"+"1900-01-01 00:00:00"+"\n";
 					}
 					number -= 2;
 				}
@@ -122,20 +122,20 @@ namespace RFIDApplication.Common.Helper
 					theDate = lv.Items[0].SubItems[1].Text;
 					if(!theDate.Equals(""))
 					{
-						stringS[0] ="[CIG_BRAND]"+ Convert.ToDateTime(theDate).ToString("yyyy-MM-dd HH:mm:ss")+"\n";
+						lines[0] ="[CIG_BRAND]"+ Convert.ToDateTime(theDate).ToString("yyyy-MM-dd HH:mm:ss")+"\n";
 					}
 					else
 					{
-						stringS[0] ="[CIG_BRAND]"+"1900-01-01 00:00:00"+"\n";
+						lines[0] ="[CIG_BRAND]"+"1900-01-01 00:00:00"+"\n";
 					}
 				}
 
 				// Lines are written in slot order: CIG_BRAND, then ORG_CODE, then COUNTRY_CODE.
-				for(int i =0; i<stringS.Length;i++)
+				for(int i =0; i<lines.Length;i++)
 				{
-					if(!stringS.Equals(""))
+					if(!lines.Equals(""))
 					{
-						sw.Write(stringS[i]);
+						sw.Write(lines[i]);
 					}
 				}
 			}
