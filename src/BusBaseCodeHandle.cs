@@ -151,9 +151,8 @@ namespace RFIDApplication.Common.Helper
             {
                 // The same table as SortLineMapping but with no "全部" row, for forms that must pick
                 // a real line rather than filter by all.
-                BusTableMapping tRes =new BusTableMapping(SORT_LINE_TABLENAME,
+                return new BusTableMapping(SORT_LINE_TABLENAME,
                                                        "SL_CODE", "SL_NAME");
-                return tRes;
             }
         }
 
@@ -368,9 +367,8 @@ namespace RFIDApplication.Common.Helper
             {
                 // Only the table rows, with no "全部" entry, for registering or editing a record
                 // where "all" is not a valid value.
-                BusTableMapping aRes = new BusTableMapping(DIST_LINE_TABLENAME,
+                return new BusTableMapping(DIST_LINE_TABLENAME,
                                                        "DLR_CODE", "DLR_NAME");
-                return aRes;
             }
         }
 

@@ -25,8 +25,7 @@ namespace RFIDApplication.Common.Helper
 		/// </summary>
 		public override string GetConnectString()
 		{
-			string s=DataAccessManager.SysConnectionString;
-			return s;
+			return DataAccessManager.SysConnectionString;
 		}
 
 		/// <summary>

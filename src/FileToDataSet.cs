@@ -92,11 +92,9 @@ namespace RFIDApplication.Common.Helper
         /// <param name="str"></param>
         public void AddToCIG_BRAND(string str)
         {
-            string recordStr = str;
-
             // A line yields 13 fields only if no value contains a comma; lines with any other
             // count are skipped without error.
-            string[] items = recordStr.Split(',');
+            string[] items = str.Split(',');
             if (items.Length != 13)
                 return;
             DataRow row = _totalSet.Tables["CIG_BRAND"].NewRow();
@@ -143,9 +141,7 @@ namespace RFIDApplication.Common.Helper
         /// <param name="str"></param>
         public void AddToCOUNTRY_CODE(string str)
         {
-            string recordStr = str;
-
-            string[] items = recordStr.Split(',');
+            string[] items = str.Split(',');
             if (items.Length != 2)
                 return;
             DataRow row = _totalSet.Tables["COUNTRY_CODE"].NewRow();
@@ -164,9 +160,7 @@ namespace RFIDApplication.Common.Helper
         /// <param name="str"></param>
         public void AddToORG_CODE(string str)
         {
-            string recordStr = str;
-
-            string[] items = recordStr.Split(',');
+            string[] items = str.Split(',');
             if (items.Length != 4)
                 return;
             DataRow row = _totalSet.Tables["ORG_CODE"].NewRow();

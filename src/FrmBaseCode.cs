@@ -492,8 +492,7 @@ namespace RFIDApplication.Common.Helper
 
                 // Invoke runs the grid refresh on the form's thread, because controls must be
                 // updated from the thread that created them.
-                DelgateRefreshAllList RefreshList = new DelgateRefreshAllList(RefreshAllList);
-                this.Invoke(RefreshList);
+                this.Invoke(new DelgateRefreshAllList(RefreshAllList));
 
                 // CheckFile decides which result message is shown; the grids have already been
                 // refreshed either way.
