@@ -122,16 +122,16 @@ namespace RFIDApplication.Common.Helper
             #region 刷新烟厂下拉列表
             strSql = "select distinct CB_FACT_CODE,CB_FACT_NAME from CL_CIG_BRAND";
             da = new SqlDataAdapter(strSql, conn);
-            DataTable dt1 = new DataTable();
-            da.Fill(dt1);
+            DataTable dtFact = new DataTable();
+            da.Fill(dtFact);
 
             cboFact.Nodes.Clear();
             cboFact.Nodes.Add("全部");//这里要加全部选项
-            foreach (DataRow dr in dt1.Rows)
+            foreach (DataRow dr in dtFact.Rows)
             {
-                string str1 = dr["CB_FACT_CODE"].ToString() + "-" + dr["CB_FACT_NAME"].ToString();//在这部分挂载烟厂字段
-                TreeNode node1 = new TreeNode(str1);
-                cboFact.Nodes.Add(node1);
+                string str = dr["CB_FACT_CODE"].ToString() + "-" + dr["CB_FACT_NAME"].ToString();//在这部分挂载烟厂字段
+                TreeNode node = new TreeNode(str);
+                cboFact.Nodes.Add(node);
             }
             #endregion
 
@@ -139,12 +139,12 @@ namespace RFIDApplication.Common.Helper
 
             strSql = "select distinct CB_SERIES_NAME from CL_CIG_BRAND";
             da = new SqlDataAdapter(strSql, conn);
-            DataTable dt2 = new DataTable();
-            da.Fill(dt2);
+            DataTable dtSeries = new DataTable();
+            da.Fill(dtSeries);
 
             cboSeriesName.Items.Clear();
             cboSeriesName.Items.Add("全部");//这里要加全部选项
-            foreach (DataRow dr in dt2.Rows)
+            foreach (DataRow dr in dtSeries.Rows)
             {
                 cboSeriesName.Items.Add(dr["CB_SERIES_NAME"].ToString());
             }
@@ -213,13 +213,13 @@ namespace RFIDApplication.Common.Helper
 
             strSql = "SELECT DISTINCT OC_CODE, OC_NAME  FROM CL_ORG_CODE ORDER BY OC_CODE";
 
-            DataTable dt1 = new DataTable();
-            SqlDataAdapter da1 = new SqlDataAdapter(strSql, conn);
-            da1.Fill(dt1);
+            DataTable dtOrg = new DataTable();
+            SqlDataAdapter daOrg = new SqlDataAdapter(strSql, conn);
+            daOrg.Fill(dtOrg);
 
             cboOrg.Nodes.Clear();
             cboOrg.Nodes.Add("全部");//这里要加全部选项
-            foreach (DataRow dr in dt1.Rows)
+            foreach (DataRow dr in dtOrg.Rows)
             {
                 string str = dr["OC_CODE"].ToString() + "-" + dr["OC_NAME"].ToString();//在这部分挂载组织机构
                 TreeNode node = new TreeNode(str);
