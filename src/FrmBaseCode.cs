@@ -438,7 +438,7 @@ namespace RFIDApplication.Common.Helper
         }
         /// <summary>
         /// Handlers are attached before Connect so the connected event cannot be missed. The
-        /// request file itself is sent from RecvData once the connection is up.
+        /// request file itself is sent from OnServerConnected once the connection is up.
         /// </summary>
         private void SendFile(string serverIP, int port)
         {
@@ -447,7 +447,7 @@ namespace RFIDApplication.Common.Helper
                 _BCSocketClient = new FileSocketClient(serverIP, port);
                 _BCSocketClient.ClientReceiveFile += new SocketEvent(BaseCodeFileReceived);
                 _BCSocketClient.OnError += new OnErrorEvent(OnSocketError);
-                _BCSocketClient.ConnectedServer += new NetEvent(RecvData);          
+                _BCSocketClient.ConnectedServer += new NetEvent(OnServerConnected);          
                 _BCSocketClient.Connect();
             }
             catch (Exception e)
@@ -458,7 +458,7 @@ namespace RFIDApplication.Common.Helper
         }
 
 
-        private void RecvData(object sender, NetEventArgs e)
+        private void OnServerConnected(object sender, NetEventArgs e)
         {
             try
             {
