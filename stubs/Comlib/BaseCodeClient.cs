@@ -1,4 +1,4 @@
-// Stand-in for the vendor library's base-code update client (outside code). No job of the
+// Stand-in for the vendor library's base-code update client (outside code). Nothing in the
 // project runs it: only the constructors and the overridable members its subclasses use.
 namespace Dorvilix.Commerce.Comlib
 {
