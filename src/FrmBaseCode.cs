@@ -122,16 +122,16 @@ namespace RFIDApplication.Common.Helper
             #region 刷新烟厂下拉列表
             strSql = "select distinct CB_FACT_CODE,CB_FACT_NAME from CL_CIG_BRAND";
             da = new SqlDataAdapter(strSql, conn);
-            DataTable dt1 = new DataTable();
-            da.Fill(dt1);
+            DataTable dtFact = new DataTable();
+            da.Fill(dtFact);
 
             cboFact.Nodes.Clear();
             cboFact.Nodes.Add("全部");//这里要加全部选项
-            foreach (DataRow dr in dt1.Rows)
+            foreach (DataRow dr in dtFact.Rows)
             {
-                string str1 = dr["CB_FACT_CODE"].ToString() + "-" + dr["CB_FACT_NAME"].ToString();//在这部分挂载烟厂字段
-                TreeNode node1 = new TreeNode(str1);
-                cboFact.Nodes.Add(node1);
+                string str = dr["CB_FACT_CODE"].ToString() + "-" + dr["CB_FACT_NAME"].ToString();//在这部分挂载烟厂字段
+                TreeNode node = new TreeNode(str);
+                cboFact.Nodes.Add(node);
             }
             #endregion
 
@@ -139,12 +139,12 @@ namespace RFIDApplication.Common.Helper
 
             strSql = "select distinct CB_SERIES_NAME from CL_CIG_BRAND";
             da = new SqlDataAdapter(strSql, conn);
-            DataTable dt2 = new DataTable();
-            da.Fill(dt2);
+            DataTable dtSeries = new DataTable();
+            da.Fill(dtSeries);
 
             cboSeriesName.Items.Clear();
             cboSeriesName.Items.Add("全部");//这里要加全部选项
-            foreach (DataRow dr in dt2.Rows)
+            foreach (DataRow dr in dtSeries.Rows)
             {
                 cboSeriesName.Items.Add(dr["CB_SERIES_NAME"].ToString());
             }
@@ -213,13 +213,13 @@ namespace RFIDApplication.Common.Helper
 
             strSql = "SELECT DISTINCT OC_CODE, OC_NAME  FROM CL_ORG_CODE ORDER BY OC_CODE";
 
-            DataTable dt1 = new DataTable();
-            SqlDataAdapter da1 = new SqlDataAdapter(strSql, conn);
-            da1.Fill(dt1);
+            DataTable dtOrg = new DataTable();
+            SqlDataAdapter daOrg = new SqlDataAdapter(strSql, conn);
+            daOrg.Fill(dtOrg);
 
             cboOrg.Nodes.Clear();
             cboOrg.Nodes.Add("全部");//这里要加全部选项
-            foreach (DataRow dr in dt1.Rows)
+            foreach (DataRow dr in dtOrg.Rows)
             {
                 string str = dr["OC_CODE"].ToString() + "-" + dr["OC_NAME"].ToString();//在这部分挂载组织机构
                 TreeNode node = new TreeNode(str);
@@ -438,7 +438,7 @@ namespace RFIDApplication.Common.Helper
         }
         /// <summary>
         /// Handlers are attached before Connect so the connected event cannot be missed. The
-        /// request file itself is sent from RecvData once the connection is up.
+        /// request file itself is sent from OnServerConnected once the connection is up.
         /// </summary>
         private void SendFile(string serverIP, int port)
         {
@@ -447,7 +447,7 @@ namespace RFIDApplication.Common.Helper
                 _BCSocketClient = new FileSocketClient(serverIP, port);
                 _BCSocketClient.ClientReceiveFile += new SocketEvent(BaseCodeFileReceived);
                 _BCSocketClient.OnError += new OnErrorEvent(OnSocketError);
-                _BCSocketClient.ConnectedServer += new NetEvent(RecvData);          
+                _BCSocketClient.ConnectedServer += new NetEvent(OnServerConnected);          
                 _BCSocketClient.Connect();
             }
             catch (Exception e)
@@ -458,7 +458,7 @@ namespace RFIDApplication.Common.Helper
         }
 
 
-        private void RecvData(object sender, NetEventArgs e)
+        private void OnServerConnected(object sender, NetEventArgs e)
         {
             try
             {
@@ -492,8 +492,7 @@ namespace RFIDApplication.Common.Helper
 
                 // Invoke runs the grid refresh on the form's thread, because controls must be
                 // updated from the thread that created them.
-                DelgateRefreshAllList RefreshList = new DelgateRefreshAllList(RefreshAllList);
-                this.Invoke(RefreshList);
+                this.Invoke(new DelgateRefreshAllList(RefreshAllList));
 
                 // CheckFile decides which result message is shown; the grids have already been
                 // refreshed either way.
