@@ -57,7 +57,7 @@ namespace RFIDApplication.Common.Helper.ScannerManager.Entity
                         break;
                 }
 
-                sdatabitStr = Convert.ToString(setting[2]).Trim();
+                sdatabitStr = setting[2].Trim();
                 sstopbitStr = "";
                 // Only 0, 1, 1.5 and 2 are passed through. Any other value leaves the stop-bit
                 // field empty in Settings.
@@ -177,7 +177,7 @@ namespace RFIDApplication.Common.Helper.ScannerManager.Entity
                     {
                         if (_msComm.PortOpen && _msComm.InBufferCount > 0)
                         {
-                            _recvBarcode += ((object)_msComm.Input).ToString();
+                            _recvBarcode += _msComm.Input.ToString();
                             int start = 0;
                             if ((start = _recvBarcode.IndexOf("\r\n")) >= 0)
                             {
@@ -191,8 +191,8 @@ namespace RFIDApplication.Common.Helper.ScannerManager.Entity
 
                         // Polls every 50 ms, so about four or five checks happen before the 200 ms
                         // limit returns "".
-                        int fValue = dEnd - dStart;
-                        if (fValue > 200)
+                        int elapsed = dEnd - dStart;
+                        if (elapsed > 200)
                         {
                             return result;
                         }
@@ -201,11 +201,11 @@ namespace RFIDApplication.Common.Helper.ScannerManager.Entity
                     #endregion
 
                     #region 原始解析部分
-                    int index1 = 0;
-                    if ((index1 = _recvBarcode.IndexOf("\r\n")) >= 0)
+                    int index = 0;
+                    if ((index = _recvBarcode.IndexOf("\r\n")) >= 0)
                     {
-                        result = _recvBarcode.Substring(0, index1) + "\r\n";
-                        _recvBarcode = _recvBarcode.Substring(index1 + 2);
+                        result = _recvBarcode.Substring(0, index) + "\r\n";
+                        _recvBarcode = _recvBarcode.Substring(index + 2);
                         return result;
                     }
                     else
@@ -238,7 +238,7 @@ namespace RFIDApplication.Common.Helper.ScannerManager.Entity
                     {
                         while (_msComm.InBufferCount > 0)
                         {
-                            _recvBarcode += ((object)_msComm.Input).ToString();
+                            _recvBarcode += _msComm.Input.ToString();
                             // The pause lets a barcode still being sent arrive before the loop
                             // sees an empty buffer.
                             System.Threading.Thread.Sleep(100);
@@ -287,7 +287,7 @@ namespace RFIDApplication.Common.Helper.ScannerManager.Entity
                 {
                     if (_msComm.PortOpen && _msComm.InBufferCount > 0)
                     {
-                        _recvBarcode += ((object)_msComm.Input).ToString();
+                        _recvBarcode += _msComm.Input.ToString();
 
                         int index = 0;
                         if ((index = _recvBarcode.LastIndexOf("\r\n")) >= 0)
@@ -317,7 +317,7 @@ namespace RFIDApplication.Common.Helper.ScannerManager.Entity
                 {
                     if (_msComm.PortOpen && _msComm.InBufferCount > 0)
                     {
-                        result = ((object)_msComm.Input).ToString();
+                        result = _msComm.Input.ToString();
                     }
                     return result;
                 }
