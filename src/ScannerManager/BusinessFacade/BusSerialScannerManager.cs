@@ -34,8 +34,7 @@ namespace RFIDApplication.Common.Helper.ScannerManager.BusinessFacade
             builder.Append("SELECT BSI_CODE , BSI_NAME , BSI_COMM_PARAM , BSI_STATE , BSI_MEMO FROM PALLET_BARCODE_SCANER_INFO")
                 .Append(" WHERE BSI_TYPE = '" + Escape(type) + "'")
                 .Append(condition);
-            DataSet data = SqlServerHelper.Query(builder.ToString());
-            return data;
+            return SqlServerHelper.Query(builder.ToString());
         }
 
         /// <summary>
