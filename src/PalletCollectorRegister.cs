@@ -36,9 +36,9 @@ namespace RFIDApplication.Common.Helper
             string strSql = "select * from CL_PALLET_COLTER_INFO";
             // ExecuteScalar yields the first column of the first row and null when no row comes
             // back, so this returns true whenever the table holds any row at all.
-            object obj = SqlHelper.ExecuteScalar(con,CommandType.Text, strSql);
+            object result = SqlHelper.ExecuteScalar(con,CommandType.Text, strSql);
 
-            if (obj != null)
+            if (result != null)
             {
                 return true;
             }
@@ -152,12 +152,12 @@ namespace RFIDApplication.Common.Helper
         /// <summary>
         /// 删除一条数据
         /// </summary>
-        public void Delete(int index)
+        public void Delete(int id)
         {
           
-            // index is an int, so the formatted SQL can only contain digits and a sign.
+            // id is an int, so the formatted SQL can only contain digits and a sign.
             // PCI_USE_STATE '1' marks a component in use.
-            string checksql = string.Format("SELECT * FROM CL_PALLET_COLTER_INFO where PCI_ID={0} AND PCI_USE_STATE = '1'", index.ToString());
+            string checksql = string.Format("SELECT * FROM CL_PALLET_COLTER_INFO where PCI_ID={0} AND PCI_USE_STATE = '1'", id.ToString());
             DataSet ds = SqlHelper.ExecuteDataset(con, CommandType.Text, checksql);
             if (ds.Tables[0].Rows.Count != 0)
             {
@@ -165,7 +165,7 @@ namespace RFIDApplication.Common.Helper
                 throw new Exception("该设备正在使用，无法删除！");
             }
             // Deleting an ID that does not exist affects no rows and reports nothing.
-            string sql = "delete from CL_PALLET_COLTER_INFO where PCI_ID=" + index.ToString();
+            string sql = "delete from CL_PALLET_COLTER_INFO where PCI_ID=" + id.ToString();
             SqlHelper.ExecuteNonQuery(con, CommandType.Text, sql);
         }
 

@@ -131,14 +131,14 @@ namespace RFIDApplication.Common.Helper
             }
 
             // 可以删除
-            StringBuilder temp = new StringBuilder();
-            temp.Append("delete CL_SUB_COLTER_INFO ");
-            temp.Append(" where SCI_ID=@SCI_ID");
+            StringBuilder deleteSql = new StringBuilder();
+            deleteSql.Append("delete CL_SUB_COLTER_INFO ");
+            deleteSql.Append(" where SCI_ID=@SCI_ID");
             SqlParameter[] parameters = {
 					new SqlParameter("@SCI_ID", SqlDbType.Int,8)};
             parameters[0].Value = ID;
 
-            SqlHelper.ExecuteNonQuery(con, CommandType.Text, temp.ToString(), parameters);
+            SqlHelper.ExecuteNonQuery(con, CommandType.Text, deleteSql.ToString(), parameters);
         }
 
         /// <summary>

@@ -29,8 +29,8 @@ namespace RFIDApplication.Common.Helper
         public bool Exists()
         {
             string strSql = "select * from CL_SCANNER_ADAPTER_REG";
-            object obj = SqlHelper.ExecuteScalar(con, CommandType.Text, strSql);
-            if (obj != null)
+            object result = SqlHelper.ExecuteScalar(con, CommandType.Text, strSql);
+            if (result != null)
             {
                 return true;
             }
@@ -47,12 +47,12 @@ namespace RFIDApplication.Common.Helper
         {
             StringBuilder strSql = new StringBuilder();
             strSql.Append("SELECT * FROM CL_SCANNER_ADAPTER_REG WHERE SAG_COMPO_CODE=@SAG_COMPO_CODE OR SAG_COMPO_NAME=@SAG_COMPO_NAME");
-            SqlParameter[] parameters1 = {
+            SqlParameter[] checkParameters = {
 					new SqlParameter("@SAG_COMPO_CODE", SqlDbType.VarChar,20),
 					new SqlParameter("@SAG_COMPO_NAME", SqlDbType.VarChar,200)		};
-            parameters1[0].Value = model.CompoCode;
-            parameters1[1].Value = model.CompoName;
-            DataSet ds = SqlHelper.ExecuteDataset(con, CommandType.Text, strSql.ToString(), parameters1);
+            checkParameters[0].Value = model.CompoCode;
+            checkParameters[1].Value = model.CompoName;
+            DataSet ds = SqlHelper.ExecuteDataset(con, CommandType.Text, strSql.ToString(), checkParameters);
             if (ds.Tables[0].Rows.Count > 0)
             {
                 return -1;
@@ -92,14 +92,14 @@ namespace RFIDApplication.Common.Helper
         {
             StringBuilder strSql = new StringBuilder();
             strSql.Append("SELECT * FROM CL_SCANNER_ADAPTER_REG WHERE SAG_ID !=@SAG_ID AND (SAG_COMPO_CODE=@SAG_COMPO_CODE OR SAG_COMPO_NAME=@SAG_COMPO_NAME)");
-            SqlParameter[] parameters1 = {
+            SqlParameter[] checkParameters = {
 					new SqlParameter("@SAG_COMPO_CODE", SqlDbType.VarChar,20),
 					new SqlParameter("@SAG_COMPO_NAME", SqlDbType.VarChar,200),
 					new SqlParameter("@SAG_ID", SqlDbType.BigInt,8)		};
-            parameters1[0].Value = model.CompoCode;
-            parameters1[1].Value = model.CompoName;
-            parameters1[2].Value = model.ID;
-            DataSet ds = SqlHelper.ExecuteDataset(con, CommandType.Text, strSql.ToString(), parameters1);
+            checkParameters[0].Value = model.CompoCode;
+            checkParameters[1].Value = model.CompoName;
+            checkParameters[2].Value = model.ID;
+            DataSet ds = SqlHelper.ExecuteDataset(con, CommandType.Text, strSql.ToString(), checkParameters);
             if (ds.Tables[0].Rows.Count > 0)
             {
                 return -1;
@@ -143,9 +143,9 @@ namespace RFIDApplication.Common.Helper
         /// <summary>
         /// 删除一条数据
         /// </summary>
-        public void Delete(int index)
+        public void Delete(int id)
         {
-            string strSql = string.Format("SELECT * FROM CL_SCANNER_ADAPTER_REG where SAG_ID={0} AND SAG_USE_STATE = '1'", index.ToString());
+            string strSql = string.Format("SELECT * FROM CL_SCANNER_ADAPTER_REG where SAG_ID={0} AND SAG_USE_STATE = '1'", id.ToString());
             DataSet ds = SqlHelper.ExecuteDataset(con, CommandType.Text, strSql);
             if (ds.Tables[0].Rows.Count != 0)
             {
@@ -153,7 +153,7 @@ namespace RFIDApplication.Common.Helper
             }
             else
             {
-                strSql = "delete from CL_SCANNER_ADAPTER_REG where SAG_ID=" + index.ToString();
+                strSql = "delete from CL_SCANNER_ADAPTER_REG where SAG_ID=" + id.ToString();
                 SqlHelper.ExecuteNonQuery(con, CommandType.Text, strSql);
             }
         }
