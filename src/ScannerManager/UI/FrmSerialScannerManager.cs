@@ -50,7 +50,7 @@ namespace RFIDApplication.Common.Helper.ScannerManager.UI
 		private static FrmSerialScannerManager INSTANCE=null;
 		private static Logger log;
 		//可以注册的扫描器数量，=0 表示不限制
-		private int count;
+		private int maxRegCount;
 
 
 		/// <summary>
@@ -219,7 +219,7 @@ namespace RFIDApplication.Common.Helper.ScannerManager.UI
 		/// <param name="maxCount"></param>
 		private FrmSerialScannerManager(Logger logger,int maxCount)
 		{
-			count = maxCount;
+			maxRegCount = maxCount;
 			log=logger;
 			InitializeComponent();
 
@@ -248,7 +248,7 @@ namespace RFIDApplication.Common.Helper.ScannerManager.UI
 		private FrmSerialScannerManager(Logger logger,int maxCount,string[] strScannerTypeNames)
 		{
 			InitializeComponent();
-			count = maxCount;
+			maxRegCount = maxCount;
 			log=logger;
 			this.ScannerTypeNames=strScannerTypeNames;
 		}
@@ -267,12 +267,12 @@ namespace RFIDApplication.Common.Helper.ScannerManager.UI
 
 		private void btnPassageAdd_Click(object sender, System.EventArgs e)
 		{
-			// A count of 0 means no limit. Otherwise, with count=4 and four rows listed, the fifth
-			// add is refused. The limit is checked against the rows shown, which Init loads with
-			// the "1" filter.
-			if(count!=0 && listviewPassage.Items.Count>=count)
+			// A maxRegCount of 0 means no limit. Otherwise, with maxRegCount=4 and four rows listed,
+			// the fifth add is refused. The limit is checked against the rows shown, which Init loads
+			// with the "1" filter.
+			if(maxRegCount!=0 && listviewPassage.Items.Count>=maxRegCount)
 			{
-				MessageHelper.MsgInfo("该PC最多允许注册"+count.ToString()+"个扫描器，请删除扫描器后再注册。");
+				MessageHelper.MsgInfo("该PC最多允许注册"+maxRegCount.ToString()+"个扫描器，请删除扫描器后再注册。");
 				return;
 			}
 
