@@ -561,15 +561,15 @@ namespace RFIDApplication.Common.Helper
             }
 
             int index = this.cmbDeviceBigType.SelectedIndex;
-            int index1 = this.cmbDeviceSmallType.SelectedIndex;
+            int deviceIndex = this.cmbDeviceSmallType.SelectedIndex;
 
             PalletCollector model = new PalletCollector();
             model.CompoCode = this.txtCode.Text.Trim();
             model.CompoName = this.txtDeviceName.Text.Trim();
             model.CompoDllName = this.deviceTypeList[index].dllName;
             model.DeviceFullClassName = this.deviceTypeList[index].fullClassName;
-            model.CompoControlDllName = this.curDeviceList[index1].dllName;
-            model.DeviceControlFullClassName = this.curDeviceList[index1].fullClassName;
+            model.CompoControlDllName = this.curDeviceList[deviceIndex].dllName;
+            model.DeviceControlFullClassName = this.curDeviceList[deviceIndex].fullClassName;
 
             // The plug-in control placed by SetCtlParam is expected to be the only child of
             // panelParam; without one the parameters count as not valid.

@@ -302,11 +302,11 @@ namespace RFIDApplication.Common.Helper
                 if (MessageHelper.Question("确实要删除该设备吗？") == DialogResult.Yes)
                 {
                     ScannerAdapterRegister srRegister = new ScannerAdapterRegister(this.strCon);
-                    int DevieId = int.Parse(this.listviewDevice.SelectedItems[0].Tag.ToString());
+                    int deviceId = int.Parse(this.listviewDevice.SelectedItems[0].Tag.ToString());
                     ScannerSubAdapterRegister ssRegister = new ScannerSubAdapterRegister(this.strCon);
                     // Antennas point to their reader through SAI_COLLECTER_ID. The reader is
                     // deleted only when no antenna references it.
-                    DataSet ds = ssRegister.GetList(" where SAI_COLLECTER_ID=" + DevieId);
+                    DataSet ds = ssRegister.GetList(" where SAI_COLLECTER_ID=" + deviceId);
                     if (ds.Tables[0].Rows.Count > 0)
                     {
                         MessageHelper.MsgError("此设备存在关联天线，不允许删除！");
@@ -315,7 +315,7 @@ namespace RFIDApplication.Common.Helper
 
                     // Deletion happens only after the reference check, so a reader is never
                     // removed while antennas are still linked to it.
-                    srRegister.Delete(DevieId);
+                    srRegister.Delete(deviceId);
                     MessageHelper.MsgInfo("删除成功！");
                     this.LoadDeviceList();
                     log.Info("删除电子标签读写器设备");
