@@ -357,7 +357,7 @@ namespace RFIDApplication.Common.Helper
                         for (int i = 0; i < this.cmbDeviceBigType.Items.Count; i++)
                         {
                             DeviceType devType = (DeviceType)cmbDeviceBigType.Items[i];
-                            if (devType.dllName.ToString().Equals(compoDllName))
+                            if (devType.dllName.Equals(compoDllName))
                             {
                                 this.cmbDeviceBigType.SelectedIndex = i;
                                 break;
@@ -367,7 +367,7 @@ namespace RFIDApplication.Common.Helper
                         for (int i = 0; i < this.cmbDeviceSmallType.Items.Count; i++)
                         {
                             Device dev = (Device)cmbDeviceSmallType.Items[i];
-                            if (dev.fullClassName.ToString().Equals(controlFullClassName))
+                            if (dev.fullClassName.Equals(controlFullClassName))
                             {
                                 this.cmbDeviceSmallType.SelectedIndex = i;
                                 break;
