@@ -357,7 +357,7 @@ namespace RFIDApplication.Common.Helper
                         for (int i = 0; i < this.cmbDeviceBigType.Items.Count; i++)
                         {
                             DeviceType devType = (DeviceType)cmbDeviceBigType.Items[i];
-                            if (devType.dllName.ToString().Equals(compoDllName))
+                            if (devType.dllName.Equals(compoDllName))
                             {
                                 this.cmbDeviceBigType.SelectedIndex = i;
                                 break;
@@ -367,7 +367,7 @@ namespace RFIDApplication.Common.Helper
                         for (int i = 0; i < this.cmbDeviceSmallType.Items.Count; i++)
                         {
                             Device dev = (Device)cmbDeviceSmallType.Items[i];
-                            if (dev.fullClassName.ToString().Equals(controlFullClassName))
+                            if (dev.fullClassName.Equals(controlFullClassName))
                             {
                                 this.cmbDeviceSmallType.SelectedIndex = i;
                                 break;
@@ -561,15 +561,15 @@ namespace RFIDApplication.Common.Helper
             }
 
             int index = this.cmbDeviceBigType.SelectedIndex;
-            int index1 = this.cmbDeviceSmallType.SelectedIndex;
+            int deviceIndex = this.cmbDeviceSmallType.SelectedIndex;
 
             PalletCollector model = new PalletCollector();
             model.CompoCode = this.txtCode.Text.Trim();
             model.CompoName = this.txtDeviceName.Text.Trim();
             model.CompoDllName = this.deviceTypeList[index].dllName;
             model.DeviceFullClassName = this.deviceTypeList[index].fullClassName;
-            model.CompoControlDllName = this.curDeviceList[index1].dllName;
-            model.DeviceControlFullClassName = this.curDeviceList[index1].fullClassName;
+            model.CompoControlDllName = this.curDeviceList[deviceIndex].dllName;
+            model.DeviceControlFullClassName = this.curDeviceList[deviceIndex].fullClassName;
 
             // The plug-in control placed by SetCtlParam is expected to be the only child of
             // panelParam; without one the parameters count as not valid.
