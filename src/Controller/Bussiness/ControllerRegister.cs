@@ -34,7 +34,6 @@ namespace RFIDApplication.Common.Helper.Controller.Bussiness
         /// </summary>
         public static DataSet Query(string code, string type)
         {
-            DataSet set;
             try
             {
                 string strSql = "SELECT * FROM CONTROLLER_REGISTER  WHERE 1=1 ";
@@ -49,24 +48,22 @@ namespace RFIDApplication.Common.Helper.Controller.Bussiness
                     strSql = strSql + " AND CR_CODE=@code";
                     parameters.Add(new SqlParameter("@code", code));
                 }
-                set = SqlHelper.ExecuteDataset(_connstring, CommandType.Text, strSql, parameters.ToArray());
+                return SqlHelper.ExecuteDataset(_connstring, CommandType.Text, strSql, parameters.ToArray());
             }
             catch (Exception exception)
             {
                 throw exception;
             }
-            return set;
         }
 
         public static int Insert(string code, string name, string para, string state, string memo)
         {
-            int iCount;
             try
             {
                 // This is a positional insert, so the table must have exactly these five columns
                 // in this order.
                 string strSql = "INSERT INTO CONTROLLER_REGISTER VALUES(@code,@name,@para,@state,@memo)";
-                iCount = SqlHelper.ExecuteNonQuery(_connstring, CommandType.Text, strSql,
+                return SqlHelper.ExecuteNonQuery(_connstring, CommandType.Text, strSql,
                     new SqlParameter("@code", (object) code ?? DBNull.Value),
                     new SqlParameter("@name", (object) name ?? DBNull.Value),
                     new SqlParameter("@para", (object) para ?? DBNull.Value),
@@ -77,13 +74,11 @@ namespace RFIDApplication.Common.Helper.Controller.Bussiness
             {
                 throw exception;
             }
-            return iCount;
         }
 
         public static bool IsExist(string code)
         {
             SqlConnection connection = null;
-            bool flag;
             try
             {
                 string strSql = "SELECT * FROM CONTROLLER_REGISTER WHERE CR_CODE=@code";
@@ -98,7 +93,7 @@ namespace RFIDApplication.Common.Helper.Controller.Bussiness
                 {
                     return true;
                 }
-                flag = false;
+                return false;
             }
             catch (Exception exception)
             {
@@ -113,7 +108,6 @@ namespace RFIDApplication.Common.Helper.Controller.Bussiness
                     connection.Close();
                 }
             }
-            return flag;
         }
 
         public static bool IsUsedController(string code)
@@ -141,13 +135,12 @@ namespace RFIDApplication.Common.Helper.Controller.Bussiness
 
         public static int Update(string code, string name, string para, string state, string memo)
         {
-            int iCount;
             try
             {
                 // The code is both the key and a value being set, so this can never change a
                 // controller's code. A count of 0 means no row had that code.
                 string strSql = "UPDATE CONTROLLER_REGISTER SET CR_CODE=@code, CR_NAME=@name, CR_COMM_PARAM=@para, CR_STATE=@state, CR_REMARK=@memo WHERE CR_CODE=@code";
-                iCount = SqlHelper.ExecuteNonQuery(_connstring, CommandType.Text, strSql,
+                return SqlHelper.ExecuteNonQuery(_connstring, CommandType.Text, strSql,
                     new SqlParameter("@code", (object) code ?? DBNull.Value),
                     new SqlParameter("@name", (object) name ?? DBNull.Value),
                     new SqlParameter("@para", (object) para ?? DBNull.Value),
@@ -158,7 +151,6 @@ namespace RFIDApplication.Common.Helper.Controller.Bussiness
             {
                 throw exception;
             }
-            return iCount;
         }
 
         /// <summary>
@@ -168,19 +160,17 @@ namespace RFIDApplication.Common.Helper.Controller.Bussiness
         /// </summary>
         public static int Delete(string code)
         {
-            int num;
             try
             {
                 string strSql = "DELETE FROM SUBCONTROLLER_REGISTER WHERE SCR_CR_CODE=@code";
                 SqlHelper.ExecuteNonQuery(_connstring, CommandType.Text, strSql, new SqlParameter("@code", (object) code ?? DBNull.Value));
                 strSql = "DELETE FROM CONTROLLER_REGISTER WHERE CR_CODE=@code";
-                num = SqlHelper.ExecuteNonQuery(_connstring, CommandType.Text, strSql, new SqlParameter("@code", (object) code ?? DBNull.Value));
+                return SqlHelper.ExecuteNonQuery(_connstring, CommandType.Text, strSql, new SqlParameter("@code", (object) code ?? DBNull.Value));
             }
             catch (Exception exception)
             {
                 throw exception;
             }
-            return num;
         }
     }
 }
