@@ -244,7 +244,7 @@ namespace RFIDApplication.Common.Helper.Controller.Helper
             {
                 try
                 {
-                    MBmaster.WriteMultipleRegister(id, startAddress, Convert.ToByte(valueslenth), bValues);
+                    MBmaster.WriteMultipleRegister(id, startAddress, valueslenth, bValues);
                 }
                 catch(Exception e)
                 {
