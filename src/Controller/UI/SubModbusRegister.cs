@@ -680,14 +680,13 @@ namespace RFIDApplication.Common.Helper.Controller.UI
 
         private void InitSubFacilityType(string subModbusType, string sParams)
         {
-            string str = subModbusType;
-            if (str != null)
+            if (subModbusType != null)
             {
                 // Only "报警灯" and "PLC" fill a parameter box. Any other type returns without
                 // changing the controls.
-                if (!(str == "报警灯"))
+                if (!(subModbusType == "报警灯"))
                 {
-                    if (str != "PLC")
+                    if (subModbusType != "PLC")
                     {
                         return;
                     }
